@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum  ButtonActivedType
+{
+	None,
+	ChangeScale,
+	ChangeColor,
+	ChangeTexture,
+	Animated
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum  ButtonState
+{
+	Normal,
+	Pressed,
+	Disable
+}

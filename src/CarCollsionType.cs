@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CarCollsionType
+{
+	MIDDLE,
+	LEFT,
+	RIGHT
+}

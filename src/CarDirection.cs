@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum CarDirection
+{
+	FORWARD,
+	RIGHT,
+	BACK,
+	LEFT,
+	NULL
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CarPivotType
+{
+	MIDDLE,
+	LEFT,
+	RIGHT
+}

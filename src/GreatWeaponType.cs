@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum GreatWeaponType
+{
+	ROCKET,
+	FLAME,
+	ELECTRICITY,
+	LASER,
+	SHOCK_WAVE
+}

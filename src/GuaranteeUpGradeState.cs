@@ -1,0 +1,6 @@
+	public enum GuaranteeUpGradeState
+	{
+		GUARANTEE_DISABLE,
+		GUARANTEE_CAN_UPGRADE,
+		GUARANTEE_CLAIM_AVAILABLE
+	}

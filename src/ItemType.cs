@@ -1,0 +1,6 @@
+	public enum ItemType
+	{
+		HEALTH_BAG,
+		HAND_GRENADE,
+		LANDMINE
+	}

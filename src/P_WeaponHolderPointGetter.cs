@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class P_WeaponHolderPointGetter : MonoBehaviour
+{
+	public Transform holderPoint;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum QualityLevel
+{
+	LOW = 0,
+	MIDDLE,
+	HIGH
+}

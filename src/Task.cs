@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Task {
+	private float condition;
+	private TaskType type;
+
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum TaskHintState
+{
+	HIDED,
+	SHOWING,
+	STAY,
+	HIDING
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIHeadGetter : MonoBehaviour {
+	public GameObject btStore;
+	public GameObject btBack;
+	public UILabel txtCoins;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UISureDialogGetter : MonoBehaviour {
+	public GameObject btOk;
+
+	public GameObject btCancel;
+
+	public UILabel txtDescribe;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum UVDirection 
+{
+	X,
+	Y,
+	XY
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum  VungleAdOrientation
+{
+	AutoRotate = 0,
+	MatchVideo
+}

@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ZombieCreator : MonoBehaviour
+{
+	public ZombieInCarPosHelper inCarPosHelper;
+
+	public CarDirection toCarDirection;
+
+	public int ID;
+
+	public ZombiePath path;
+
+	public bool isCreating;
+
+	public bool isL1ZombieCreating;
+
+	public Vector3 finnalFaceDirection;
+
+	private List<ZombieCreateAlgorithm> createAlgorithmList = new List<ZombieCreateAlgorithm>();
+
+	private void createZombie(ObjectType type)
+	{
+		this.inCarPosHelper.calcNewPos(type);
+		Vector3 beginPos;
+		Vector3[] path = this.path.getRandomPath(out beginPos, this.inCarPosHelper.currentPosFactor);
+		GameObject gameObject = MonoInstance<FactoryController>.instance.create(type, beginPos);
+		Zombie component = gameObject.GetComponent<Zombie>();
+		if (component != null)
+		{
+			component.inCarPosIndex = this.inCarPosHelper.currentPosIndex;
+			component.isBonusZombie = false;
+			component.creator = this;
+			component.setPath(path);
+		}
+		MonoInstance<ZombieWave>.instance.hasCreatedAmounts++;
+		UIPlaying.instance.refreshWaveProgress(MonoInstance<ZombieWave>.instance.currentWaveTotal, MonoInstance<ZombieWave>.instance.currentWaveAmounts, MonoInstance<ZombieWave>.instance.hasCreatedAmounts);
+	}
+
+	private void createZombie(ObjectType type, int type2)
+	{
+		this.inCarPosHelper.calcNewPos(type);
+		Vector3 beginPos;
+		Vector3[] path = this.path.getRandomPath(out beginPos, this.inCarPosHelper.currentPosFactor);
+		GameObject gameObject = MonoInstance<FactoryController>.instance.create(type2, type, beginPos);
+		Zombie component = gameObject.GetComponent<Zombie>();
+		if (component != null)
+		{
+			component.inCarPosIndex = this.inCarPosHelper.currentPosIndex;
+			component.isBonusZombie = false;
+			component.creator = this;
+			component.setPath(path);
+		}
+		MonoInstance<ZombieWave>.instance.hasCreatedAmounts++;
+		UIPlaying.instance.refreshWaveProgress(MonoInstance<ZombieWave>.instance.currentWaveTotal, MonoInstance<ZombieWave>.instance.currentWaveAmounts, MonoInstance<ZombieWave>.instance.hasCreatedAmounts);
+	}
+
+	public void createZombies(int zombieType, float[] type2ProbabilityList, int _amounts, float _totalTime)
+	{
+		if (zombieType == 0)
+		{
+			this.isL1ZombieCreating = true;
+		}
+		ZombieCreateAlgorithm zombieCreateAlgorithm = new ZombieCreateAlgorithm((ObjectType)zombieType, type2ProbabilityList);
+		this.createAlgorithmList.Add(zombieCreateAlgorithm);
+		this.isCreating = true;
+		zombieCreateAlgorithm.startCreate(_amounts, _totalTime);
+	}
+
+	public int getWillCreateAmounts()
+	{
+		int num = 0;
+		for (int i = 0; i < this.createAlgorithmList.Count; i++)
+		{
+			num += this.createAlgorithmList[i].getRemainingAmount();
+		}
+		return num;
+	}
+
+	public void reset()
+	{
+		this.isCreating = false;
+		this.createAlgorithmList.Clear();
+	}
+
+	private void Start()
+	{
+		if (this.toCarDirection == CarDirection.FRONT)
+		{
+			this.finnalFaceDirection = Vector3.back;
+		}
+		else if (this.toCarDirection == CarDirection.BACK)
+		{
+			this.finnalFaceDirection = Vector3.forward;
+		}
+		else if (this.toCarDirection == CarDirection.LEFT)
+		{
+			this.finnalFaceDirection = Vector3.right;
+		}
+		else
+		{
+			this.finnalFaceDirection = Vector3.left;
+		}
+	}
+
+	private void Update()
+	{
+		if (MonoInstance<GameStateController>.instance.isPauseCreateZombie || MonoInstance<Car>.instance.hasDie || MonoInstance<GameStateController>.instance.hasOver)
+		{
+			return;
+		}
+		for (int i = this.createAlgorithmList.Count - 1; i >= 0; i--)
+		{
+			ZombieCreateAlgorithm zombieCreateAlgorithm = this.createAlgorithmList[i];
+			if (zombieCreateAlgorithm.isCreateOver())
+			{
+				this.createAlgorithmList.RemoveAt(i);
+				MonoInstance<ZombieWave>.instance.onCreatorOver(this.ID);
+				this.isCreating = false;
+				if (zombieCreateAlgorithm.objectType == ObjectType.ZOMBIE_L1)
+				{
+					this.isL1ZombieCreating = false;
+				}
+			}
+			else if (zombieCreateAlgorithm.readyToCreate(Time.deltaTime))
+			{
+				if (zombieCreateAlgorithm.type2ProbabilityList != null && zombieCreateAlgorithm.type2ProbabilityList.Length > 1)
+				{
+					int type = MathHelper.getRandomByProbalility(zombieCreateAlgorithm.type2ProbabilityList);
+					this.createZombie(zombieCreateAlgorithm.objectType, type);
+				}
+				else
+				{
+					this.createZombie(zombieCreateAlgorithm.objectType);
+				}
+			}
+		}
+	}
+}
