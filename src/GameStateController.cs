@@ -1,4 +1,5 @@
 using UnityEngine;
+using RenreNia;
 using System.Collections.Generic;
 
 public class GameStateController : MonoInstance<GameStateController> {
@@ -86,7 +87,7 @@ public class GameStateController : MonoInstance<GameStateController> {
 
 		startLookDirection = (CarDirection)Random.Range(0, 4);
 		if(GameController.isAddTutorial 
-			&& !GameData.tutorialCompleteList[(int)TutorialType.DRIVE_ENTER]) {
+			&& !GameData.tutorialCompleteList[(int)TutorialType.G_SWIPE_TURN_AROUND]) {
 			startLookDirection = CarDirection.BACK;
 		}
 
@@ -105,7 +106,7 @@ public class GameStateController : MonoInstance<GameStateController> {
 			}
 		}
 
-		if(GameController.gameMode == GameMode.NORMAL_G && canLookDirectionCount <= 3) {
+		if(GameController.gameMode == GameMode.CAREER && canLookDirectionCount <= 3) {
 			isClampCameraAngle = true;
 		}
 
@@ -294,7 +295,7 @@ public class GameStateController : MonoInstance<GameStateController> {
 		worldPos.z = 1.2f;
 		worldPos = bonuscamera.ScreenToWorldPoint(worldPos);
 		
-		for(int index = 0; index < (int)BonusType.COUNT; index++) {
+		for(int index = 0; index < (int)BonusType.SPEED_UP; index++) {
 			if(MathHelper.isProbabilityTrue(bonusProbabilityList[index])) {
 				UIBonusHint hint = MonoInstance<FactoryController>.instance.create(ObjectType.UI_BONUS_HINT, worldPos)
 					.GetComponent<UIBonusHint>();

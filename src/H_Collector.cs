@@ -52,7 +52,7 @@ public class H_Collector : MonoInstance<H_Collector>
 		H_UIPlaying.instance.refreshKilledZombie(totalKilledZombieCount);
 		H_UIPlaying.instance.refreshCollectProgress(progress);
 
-        if (GameQuality.qualityLevel == GameQuality.Level.Low )
+        if (GameQuality.qualityLevel == QualityLevel.LOW )
         {
             timeRegulator.setTimePeriod(0.1f);
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RenreNia;
 using System.Collections.Generic;
 
 public class H_GameStateController : MonoInstance<H_GameStateController>
@@ -160,7 +161,7 @@ public class H_GameStateController : MonoInstance<H_GameStateController>
 			UISureDialog.instance.isAddToUIStack = true;
             UISureDialog.instance.showSureDialog1(string.Concat(getSaveMePrice(), TaskSystem.text_saveme), UIbuttonClick, false);
 		}
-		SochoSdk.Instance.ShowInterstitial();
+		CytarenSdk.Instance.ShowInterstitial();
 	}
 
     public void ShowGiftBagpage()

@@ -205,7 +205,7 @@ public class H_UIPlaying : UIBase {
         refreshSpeedUpAmounts(speedUpCurrentCount, speedUpTotalCount);
         enableSpeedUpButton(this.isSpeedUpBtEnabled);
         refreshCareerProgressImp(careerProgress);
-        if (taskState == TaskHintState.NONE) {
+        if (taskState == TaskHintState.HIDED) {
             uiGetter.transTaskHint.gameObject.SetActiveRecursively(false);
         }
         if (isFireReady) {

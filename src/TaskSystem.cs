@@ -227,7 +227,7 @@ public class TaskSystem : MonoInstance<TaskSystem>
 	
 	public void onUseItem(ItemType itemType){
 		taskConditionFlags[(int)TaskType.NO_USE_ITEM]=1;
-		if (itemType==ItemType.HEALTH_PACK) {
+		if (itemType==ItemType.HEALTH_BAG) {
 			taskConditionFlags[(int)TaskType.NO_USE_HEALT_BAG]=1;
 		}
 		

@@ -241,7 +241,7 @@ public class UIPlaying : UIBase
         {
             this.updateWaves(this.currentWave, this.totalWaves);
         }
-        if (this.taskState == TaskHintState.NONE)
+        if (this.taskState == TaskHintState.HIDED)
         {
             this.uiGetter.transTaskHint.gameObject.SetActiveRecursively(false);
         }

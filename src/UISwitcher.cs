@@ -445,7 +445,7 @@ public class UISwitcher : MonoInstance<UISwitcher> {
 	/// </summary>
 	private void startHideCommonSwitchAnim()
 	{
-		if(currentCommonSwitchAnimType != CommonUISwitchAnimType.NONE)
+		if(currentCommonSwitchAnimType != CommonUISwitchAnimType.NULL)
 		{
 			uiSwitchOverWaitCount = 2;
 			commonShowHideAnimList[(int)currentCommonSwitchAnimType - 1].startHide();
@@ -461,7 +461,7 @@ public class UISwitcher : MonoInstance<UISwitcher> {
 	/// </summary>
 	private void startShowCommonSwitchAnim()
 	{
-		if(currentCommonSwitchAnimType != CommonUISwitchAnimType.NONE)
+		if(currentCommonSwitchAnimType != CommonUISwitchAnimType.NULL)
 		{
 			uiSwitchOverWaitCount = 2;
 			commonShowHideAnimList[(int)currentCommonSwitchAnimType - 1].startShow();

@@ -85,7 +85,7 @@ public class ZombieCreator : MonoBehaviour
 
 	private void Start()
 	{
-		if (this.toCarDirection == CarDirection.FRONT)
+		if (this.toCarDirection == CarDirection.FORWARD)
 		{
 			this.finnalFaceDirection = Vector3.back;
 		}

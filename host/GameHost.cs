@@ -1,0 +1,181 @@
+// The engine's part around the game: the scene loaders, frames at a fixed step, and the typed actions of a player.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+
+public static class GameHost
+{
+	public const float STEP = 1f / 30f;
+
+	public static bool quitRequested { get { return EngineHost.QuitRequested; } }
+
+	public static void registerScenes()
+	{
+		EngineHost.RegisterScene(0, BootScene.load);
+	}
+
+	// Starts at the boot scene, as the player does.
+	public static void start()
+	{
+		registerScenes();
+		EngineHost.Reset();
+		EngineHost.LoadScene(0);
+		frame();
+	}
+
+	// An object built inactive, so that its components get their inspector values before Awake.
+	public static GameObject createObject(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	public static GameObject createObject(string name, Transform parent)
+	{
+		GameObject go = createObject(name);
+		go.transform.parent = parent;
+		return go;
+	}
+
+	public static void frame()
+	{
+		EngineHost.Step(STEP);
+	}
+
+	public static void wait(float seconds)
+	{
+		for (float t = 0; t < seconds - STEP * 0.5f; t += STEP)
+			frame();
+	}
+
+	// The newest active object of that name.
+	public static GameObject find(string name)
+	{
+		GameObject found = null;
+		foreach (GameObject go in EngineHost.SceneObjects)
+			if (go.name == name && go.activeInHierarchy)
+				found = go;
+		return found;
+	}
+
+	public static string act(string line)
+	{
+		string[] words = line.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return "";
+		string error = null;
+		switch (words[0])
+		{
+			case "click": error = click(arg(words, 1)); break;
+			case "press": error = press(arg(words, 1), true); break;
+			case "release": error = press(arg(words, 1), false); break;
+			case "drag": error = drag(arg(words, 1), number(words, 2), number(words, 3)); break;
+			case "key": error = key(arg(words, 1)); break;
+			case "wait": wait(number(words, 1)); return "";
+			case "look": return look();
+			case "quit": Application.Quit(); return "";
+			default: return "unknown action: " + words[0];
+		}
+		if (error != null)
+			return error;
+		frame();
+		return "";
+	}
+
+	public static string click(string name)
+	{
+		GameObject go = find(name);
+		if (go == null)
+			return "no active " + name;
+		MyButton button = go.GetComponent<MyButton>();
+		if (button != null)
+		{
+			pointAt(button);
+			InputHost.MouseDown(0);
+			frame();
+			InputHost.MouseUp(0);
+			return null;
+		}
+		if (go.collider != null && !go.collider.enabled)
+			return name + " is disabled";
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return null;
+	}
+
+	public static string press(string name, bool isPressed)
+	{
+		GameObject go = find(name);
+		if (go == null)
+			return "no active " + name;
+		MyButton button = go.GetComponent<MyButton>();
+		if (button != null)
+		{
+			pointAt(button);
+			if (isPressed) InputHost.MouseDown(0); else InputHost.MouseUp(0);
+			return null;
+		}
+		go.SendMessage("OnPress", isPressed, SendMessageOptions.DontRequireReceiver);
+		return null;
+	}
+
+	public static string drag(string name, float dx, float dy)
+	{
+		GameObject go = find(name);
+		if (go == null)
+			return "no active " + name;
+		go.SendMessage("OnDrag", new Vector2(dx, dy), SendMessageOptions.DontRequireReceiver);
+		return null;
+	}
+
+	public static string key(string name)
+	{
+		KeyCode code;
+		if (!Enum.TryParse(name, true, out code))
+			return "unknown key " + name;
+		InputHost.TapKey(code);
+		return null;
+	}
+
+	// The renderer's stand-in: the active objects that show text or take a click.
+	public static string look()
+	{
+		StringBuilder sb = new StringBuilder();
+		sb.Append("scene ").Append(Application.loadedLevel).Append('\n');
+		foreach (GameObject go in EngineHost.SceneObjects)
+		{
+			if (!go.activeInHierarchy)
+				continue;
+			UILabel label = go.GetComponent<UILabel>();
+			GUIText text = go.GetComponent<GUIText>();
+			if (label != null && label.enabled)
+				sb.Append("  ").Append(go.name).Append(": ").Append(label.text).Append('\n');
+			else if (text != null)
+				sb.Append("  ").Append(go.name).Append(": ").Append(text.text).Append('\n');
+			else if (go.GetComponent<MyButton>() != null || go.GetComponent<UIEventListener>() != null)
+				sb.Append("  [").Append(go.name).Append("]\n");
+		}
+		return sb.ToString().TrimEnd();
+	}
+
+	private static void pointAt(MyButton button)
+	{
+		Vector3 center = button.getCenterPos();
+		InputHost.mousePosition = new Vector3(center.x * Screen.width, center.y * Screen.height, 0);
+	}
+
+	private static string arg(string[] words, int index)
+	{
+		return index < words.Length ? words[index] : "";
+	}
+
+	private static float number(string[] words, int index)
+	{
+		float value;
+		return index < words.Length && float.TryParse(words[index], NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
+	}
+}
