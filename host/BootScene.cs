@@ -1,4 +1,4 @@
-// Scene 0: LoadingFirst and the objects that live through every scene.
+// Scene 0: LoadingFirst and the objects that live through every scene (they keep themselves with DontDestroyOnLoad).
 using UnityEngine;
 
 public static class BootScene
@@ -19,7 +19,15 @@ public static class BootScene
 		audio.AddComponent<PreLoadAudio>().audioNames = new string[0];
 		audio.SetActive(true);
 
+		GameHost.createObject("AudioController").AddComponent<AudioController>().gameObject.SetActive(true);
+		GameHost.createObject("TutorialController").AddComponent<TutorialController>().gameObject.SetActive(true);
+
 		GameHost.createObject("UmengManager").AddComponent<UmengManager>().gameObject.SetActive(true);
-		GameHost.createObject("FPS").AddComponent<FPS>().gameObject.SetActive(true);
+		GameObject fps = GameHost.createObject("FPS");
+		fps.AddComponent<GUIText>();
+		fps.AddComponent<FPS>();
+		fps.SetActive(true);
+		GameHost.createObject("AudioController").AddComponent<AudioController>().gameObject.SetActive(true);
+		GameHost.createObject("TutorialController").AddComponent<TutorialController>().gameObject.SetActive(true);
 	}
 }

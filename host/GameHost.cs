@@ -14,6 +14,11 @@ public static class GameHost
 	public static void registerScenes()
 	{
 		EngineHost.RegisterScene(0, BootScene.load);
+		EngineHost.RegisterScene(1, MenuScene.load);
+		EngineHost.RegisterScene(2, CarportScene.load);
+		EngineHost.RegisterScene(3, LoadingScene.load);
+		EngineHost.RegisterScene(4, GunnerScene.load);
+		EngineHost.RegisterScene(5, HighwayScene.load);
 	}
 
 	// Starts at the boot scene, as the player does.
@@ -38,6 +43,34 @@ public static class GameHost
 		GameObject go = createObject(name);
 		go.transform.parent = parent;
 		return go;
+	}
+
+	// The UISwitcher of a scene, with the black-curtain and door animations under the curtain camera's object.
+	public static UISwitcher createUISwitcher()
+	{
+		GameObject go = createObject("UISwitcher");
+		UISwitcher switcher = go.AddComponent<UISwitcher>();
+		GameObject curtainRoot = createObject("curtainRoot", go.transform);
+		GameObject curtainCamera = createObject("cameraCurtain", curtainRoot.transform);
+		switcher.cameraCurtain = curtainCamera.AddComponent<Camera>();
+		UIShowHideAnimCurtain curtain = curtainCamera.AddComponent<UIShowHideAnimCurtain>();
+		curtain.curtain = curtainCamera.AddComponent<UISprite>();
+		UIShowHideAnimtion door = curtainCamera.AddComponent<UIShowHideAnimtion>();
+		door.animationHolder = curtainCamera.AddComponent<Animation>();
+		switcher.commonShowHideAnimList = new UIShowHideAnimBase[] { curtain, door };
+		curtainCamera.SetActive(true);
+		go.SetActive(true);
+		return switcher;
+	}
+
+	// A screen object whose view is the prefab prefabName.
+	public static T createScreen<T>(string prefabName) where T : UIBase
+	{
+		GameObject go = createObject(typeof(T).Name);
+		T screen = go.AddComponent<T>();
+		screen.prefabName = prefabName;
+		go.SetActive(true);
+		return screen;
 	}
 
 	public static void frame()

@@ -305,6 +305,7 @@ namespace UnityEngine
 				if ((object)m_Materials[i] != null) m_Materials[i] = new Material(m_Materials[i]) { name = m_Materials[i].name + " (Instance)" };
 			m_Instanced = true;
 		}
+		internal override void AfterClone(Component source, Func<Object, Object> remap) { m_Materials = (Material[])m_Materials.Clone(); }
 		public Bounds bounds
 		{
 			get
@@ -323,6 +324,11 @@ namespace UnityEngine
 		public Transform rootBone { get; set; }
 		public bool updateWhenOffscreen { get; set; }
 		public Bounds localBounds { get; set; }
+		internal override void AfterClone(Component source, Func<Object, Object> remap)
+		{
+			base.AfterClone(source, remap);
+			if (bones != null) bones = Array.ConvertAll(bones, b => (Transform)remap(b));
+		}
 	}
 	public class LineRenderer : Renderer
 	{
@@ -439,7 +445,8 @@ namespace UnityEngine
 		public Font font { get; set; }
 		public int fontSize { get; set; }
 		public FontStyle fontStyle { get; set; }
-		public Material material { get; set; }
+		[SerializeField] private Material mMaterial;
+		public Material material { get { return mMaterial ?? (mMaterial = new Material(Shader.Find("GUI/Text Shader"))); } set { mMaterial = value; } }
 		public Color color { get; set; } = Color.white;
 		public TextAnchor anchor { get; set; }
 		public TextAlignment alignment { get; set; }
