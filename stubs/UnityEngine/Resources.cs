@@ -9,7 +9,8 @@
 //   path.Animation.clip_<name> = <length>   gives the Animation a clip of that name and length in seconds
 // Values: numbers, strings, true/false, enum names, "x,y[,z[,w]]" for vectors, "r,g,b[,a]" for colours, "x,y,w,h" for rects,
 // a path or name of an object in the file (as GameObject, Transform or a component of the field's type), "@Resources/path" for an
-// asset loaded with Resources.Load, "null"; arrays and lists take items separated by ';'.
+// asset loaded with Resources.Load, "null"; arrays and lists take items separated by ';'; an AnimationCurve is its keys "t,v;t,v";
+// an NGUI EventDelegate is "path:Method" (the method of a component on that object).
 // After building, every public (or [SerializeField]) field of a game component that is still null gets the object named like the
 // field (an array or list: objects named field0, field1, ...); other empty fields get Unity's serialized defaults ("" strings,
 // empty arrays and lists, new [Serializable] objects).
@@ -298,6 +299,17 @@ namespace UnityEngine
 				foreach (string l in s.Split(new[] { ',', '|' }, StringSplitOptions.RemoveEmptyEntries)) mask |= 1 << ParseLayer(l.Trim());
 				return (LayerMask)mask;
 			}
+			if (t == typeof(AnimationCurve))
+				return new AnimationCurve(s.Split(';').Select(k => (Keyframe)Convert(k.Trim(), typeof(Keyframe), byPath, order)).ToArray());
+			if (t == typeof(global::EventDelegate))
+			{
+				int colon = s.LastIndexOf(':');
+				string method = s.Substring(colon + 1);
+				GameObject target = (GameObject)Convert(s.Substring(0, colon), typeof(GameObject), byPath, order);
+				MonoBehaviour mb = target.GetComponents<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(method) != null);
+				if ((object)mb == null) throw new ArgumentException("no " + method + " on " + target.name);
+				return new global::EventDelegate(mb, method);
+			}
 			if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
 			{
 				Type et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
@@ -332,6 +344,7 @@ namespace UnityEngine
 			if (t == typeof(Quaternion)) return f.Length == 4 ? new Quaternion(f[0], f[1], f[2], f[3]) : Quaternion.Euler(at(0), at(1), at(2));
 			if (t == typeof(Color)) return new Color(at(0), at(1), at(2), f.Length > 3 ? f[3] : 1f);
 			if (t == typeof(Rect)) return new Rect(at(0), at(1), at(2), at(3));
+			if (t == typeof(Keyframe)) return new Keyframe(at(0), at(1));
 			throw new NotSupportedException("cannot read a " + t.Name + " from '" + s + "'");
 		}
 
