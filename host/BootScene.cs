@@ -19,9 +19,6 @@ public static class BootScene
 		audio.AddComponent<PreLoadAudio>().audioNames = new string[0];
 		audio.SetActive(true);
 
-		GameHost.createObject("AudioController").AddComponent<AudioController>().gameObject.SetActive(true);
-		GameHost.createObject("TutorialController").AddComponent<TutorialController>().gameObject.SetActive(true);
-
 		GameHost.createObject("UmengManager").AddComponent<UmengManager>().gameObject.SetActive(true);
 		GameObject fps = GameHost.createObject("FPS");
 		fps.AddComponent<GUIText>();

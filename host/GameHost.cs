@@ -84,14 +84,22 @@ public static class GameHost
 			frame();
 	}
 
-	// The newest active object of that name.
+	// The newest active object of that name, or at the end of that path of names (e.g. items3/btMission).
 	public static GameObject find(string name)
 	{
 		GameObject found = null;
 		foreach (GameObject go in EngineHost.SceneObjects)
-			if (go.name == name && go.activeInHierarchy)
+			if (go.activeInHierarchy && (go.name == name || (name.Contains("/") && path(go).EndsWith("/" + name))))
 				found = go;
 		return found;
+	}
+
+	private static string path(GameObject go)
+	{
+		string result = go.name;
+		for (Transform t = go.transform.parent; t != null; t = t.parent)
+			result = t.name + "/" + result;
+		return "/" + result;
 	}
 
 	public static string act(string line)

@@ -8,28 +8,33 @@ public static class MenuScene
 	{
 		GameHost.createUISwitcher();
 
-		UIHead head = placeScreen<UIHead>("UI/Head");
-		head.uiDepth = 20;
 		placeScreen<UIMainMenu>("UI/MainMenu");
 		placeScreen<UIChapter>("UI/Chapter");
 		placeScreen<UIGameMode>("UI/GameMode");
 		UISetting setting = placeScreen<UISetting>("UI/Setting");
 		setting.showState = UISetting.ShowState.MENU_SETTING;
-		hookSliders(setting);
 		placeScreen<UIStore>("UI/Store").uiDepth = 10;
 		placeScreen<UIDailyBonus>("UI/DailyBonus");
 		placeScreen<UISureDialog>("UI/SureDialog").uiDepth = 30;
 		placeScreen<UIExitGameDialog>("UI/ExitGameDialog").isDialog = true;
 		placeScreen<UIRateDialog>("UI/RateDialog").isDialog = true;
 		placeScreen<UILimitedTimeOfferDialog>("UI/LimitedTimeOfferDialog").isDialog = true;
+		// the head bar, over the other screens
+		UIHead head = placeScreen<UIHead>("UI/Head", true);
+		head.uiDepth = 20;
 		MonoInstance<UISwitcher>.instance.stableUIList = new System.Collections.Generic.List<UIBase> { head };
 
 		GameHost.createObject("GameMenuController").AddComponent<GameMenuController>().gameObject.SetActive(true);
 	}
 
-	// A screen with its view already placed under it (hidden until shown), as a scene holds it:
+	// A screen with its view already placed under it (hidden until shown, unless isShown), as a scene holds it:
 	// the screen's uiGetter points into the view before the screen's Awake and OnEnable.
 	public static T placeScreen<T>(string prefabName) where T : UIBase
+	{
+		return placeScreen<T>(prefabName, false);
+	}
+
+	public static T placeScreen<T>(string prefabName, bool isShown) where T : UIBase
 	{
 		GameObject go = GameHost.createObject(typeof(T).Name);
 		T screen = go.AddComponent<T>();
@@ -39,18 +44,10 @@ public static class MenuScene
 		GameObject view = (GameObject)Object.Instantiate(template);
 		template.SetActive(true);
 		view.transform.parent = go.transform;
+		view.SetActive(isShown);
 		FieldInfo getter = typeof(T).GetField("uiGetter");
 		getter.SetValue(screen, view.GetComponent(getter.FieldType));
 		go.SetActive(true);
 		return screen;
-	}
-
-	// The settings' sliders call SliderMS when they change (NGUI's On Value Change list).
-	static void hookSliders(UISetting setting)
-	{
-		SliderMS sliderMS = setting.gameObject.AddComponent<SliderMS>();
-		setting.uiGetter.sliderMusic.GetComponent<UISlider>().onChange.Add(new EventDelegate(sliderMS, "SliderMusic"));
-		setting.uiGetter.sliderSound.GetComponent<UISlider>().onChange.Add(new EventDelegate(sliderMS, "SliderSound"));
-		setting.uiGetter.silderSensitivity.GetComponent<UISlider>().onChange.Add(new EventDelegate(sliderMS, "SliderSensitivity"));
 	}
 }

@@ -35,6 +35,7 @@ public class H_RoadBlockCreator : MonoInstance<H_RoadBlockCreator> {
 		{
 			H_RoadBlock block = typeCreators[willCreateBlockType].create();
 			block.gameObject.SetActiveRecursively(true);
+			block.reset();
 			block.setPos(200f);
 			usingList.Add(block);	
 		}

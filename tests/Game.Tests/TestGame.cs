@@ -6,9 +6,10 @@ using UnityEngine;
 
 public static class TestGame
 {
-	// Points the saves at a new empty folder and resets the engine; returns the folder.
+	// A new player: the saves point at a new empty folder, GameData holds its first values again, the engine is reset.
 	public static string freshData()
 	{
+		typeof(GameData).TypeInitializer.Invoke(null, null);
 		string path = Path.Combine(Path.GetTempPath(), "game_test_" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", path);
 		EngineHost.Reset();
