@@ -79,6 +79,7 @@ public class UISureDialog : UIDialogBase {
 		isDialog = _isDialog;
 		MonoInstance<UISwitcher>.instance.changeUI(this);
 		uiGetter.txtDescribe.text = strDescribe;
+		DestoryShowDialog(e);
 		AddBtnDelegateEvent(uiGetter.btCancel, e);
 		AddBtnDelegateEvent(uiGetter.btOk, e);
 	}
