@@ -1,32 +1,9 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class AudioTutorialTests : IDisposable
+public class AudioTutorialTests : GameTest
 {
-	readonly string dataPath;
-
-	public AudioTutorialTests()
-	{
-		dataPath = Path.Combine(Path.GetTempPath(), "audio_tutorial_" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-		EngineHost.Reset();
-		GameData.isMusicOn = true;
-		GameData.isSoundOn = true;
-		GameData.musicVolum = 50;
-		GameData.soundVolum = 50;
-		Array.Clear(GameData.tutorialCompleteList, 0, GameData.tutorialCompleteList.Length);
-	}
-
-	public void Dispose()
-	{
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		if (Directory.Exists(dataPath))
-			Directory.Delete(dataPath, true);
-	}
-
 	static T createSingleton<T>() where T : MonoBehaviour
 	{
 		GameObject go = GameHost.createObject(typeof(T).Name);

@@ -1,49 +1,16 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class CarportTests : IDisposable
+public class CarportTests : GameTest
 {
-	readonly string dataPath;
-	readonly MenuTests.GameDataSnapshot savedGameData = new MenuTests.GameDataSnapshot();
-
+	// a player at mission 4 who has seen today's daily bonus, without the tutorials
 	public CarportTests()
 	{
-		dataPath = Path.Combine(Path.GetTempPath(), "carport_" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-		EngineHost.Reset();
-		GameController.mainMenuOutMode = MainMenuOutMode.DEFAULT;
-		GameController.gameMode = GameMode.CAREER;
 		GameController.isAddTutorial = false;
 		Platform.hasShowDailyBonus = true;
-		GameData.money = 3000;
 		GameData.unlockedMission = 4;
 		GameData.currentMission = 4;
-		GameController.carType = 0;
-		GameController.gunType = 0;
-		GameController.rocketType = 0;
-		Array.Clear(GameData.boughtCarList, 0, GameData.boughtCarList.Length);
-		Array.Clear(GameData.boughtGunList, 0, GameData.boughtGunList.Length);
-		Array.Clear(GameData.boughtRocketList, 0, GameData.boughtRocketList.Length);
-		GameData.boughtCarList[0] = true;
-		GameData.boughtGunList[0] = true;
-		Array.Clear(GameData.carLevelList, 0, GameData.carLevelList.Length);
-		Array.Clear(GameData.gunLevelList, 0, GameData.gunLevelList.Length);
-		Array.Clear(GameData.rocketLevelList, 0, GameData.rocketLevelList.Length);
-	}
-
-	public void Dispose()
-	{
-		EngineHost.Reset();
-		savedGameData.restore();
-		GameController.mainMenuOutMode = MainMenuOutMode.DEFAULT;
-		GameController.gameMode = GameMode.CAREER;
-		GameController.isAddTutorial = true;
-		Platform.hasShowDailyBonus = false;
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		if (Directory.Exists(dataPath))
-			Directory.Delete(dataPath, true);
 	}
 
 	static UIBase current { get { return MonoInstance<UISwitcher>.instance.getCurrentUI(true); } }

@@ -2,14 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class DataFileTests
+public class DataFileTests : GameTest
 {
-	public DataFileTests()
-	{
-		EngineHost.Reset();
-		GameData.currentMission = 0;
-	}
-
 	static int countMissions(bool isGunner)
 	{
 		int count = 0;

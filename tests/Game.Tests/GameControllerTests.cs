@@ -1,12 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-public class GameControllerTests
+public class GameControllerTests : GameTest
 {
 	[Fact]
 	public void CompletingAMissionUnlocksTheNextAndKeepsTheBestStarsAfterAReload()
 	{
-		TestGame.freshData();
 		Assert.Equal(0, GameController.getUnlockedMission());
 
 		GameController.setCareerLevel(0);
@@ -18,7 +17,7 @@ public class GameControllerTests
 		GameController.setCareerLevel(0);
 		GameController.completeCurrentMission(1);
 		GameData.saveAllData();
-		TestGame.reloadSavedData();
+		reloadSavedData();
 		Assert.Equal(3, GameController.getMissionStar(0));
 		Assert.Equal(1, GameController.getUnlockedMission());
 		Assert.Equal(1, GameController.getCareerLevel());
@@ -27,8 +26,6 @@ public class GameControllerTests
 	[Fact]
 	public void TheLoadingSceneOpensTheMissionsModeAndLevel()
 	{
-		TestGame.freshData();
-		GameController.gameMode = GameMode.CAREER;
 		GameHost.registerScenes();
 
 		// missions 0, 2, 3, 4 are gunner missions, 1 and 5 highway ones

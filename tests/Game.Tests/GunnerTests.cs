@@ -2,42 +2,14 @@
 // machine gun, the heavy weapons, grenade and landmine, repair and the item store, bonuses, tasks and stars, winning, losing and
 // save-me, pause and options, and endless shooting.
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class GunnerTests : IDisposable
+public class GunnerTests : GameTest
 {
-	string dataPath;
-
-	public void Dispose()
-	{
-		Time.timeScale = 1;
-		EngineHost.Reset();
-		// the saved data these tests changed goes back to a new player's, for the tests that follow in this process
-		GameController.gameMode = GameMode.CAREER;
-		GameController.isHmode = false;
-		GameData.currentMission = 0;
-		GameData.unlockedMission = 0;
-		GameData.money = 3000;
-		GameData.healthBags = 1;
-		GameData.handGrenades = 1;
-		GameData.landmines = 1;
-		GameData.currentRocketType = 0;
-		GameData.endless_G_max_waves = 0;
-		Array.Clear(GameData.missionStarList, 0, GameData.missionStarList.Length);
-		Array.Clear(GameData.tutorialCompleteList, 0, GameData.tutorialCompleteList.Length);
-		Array.Clear(GameData.boughtRocketList, 0, GameData.boughtRocketList.Length);
-		Array.Clear(GameData.hasMissionFreeLotteryList, 0, GameData.hasMissionFreeLotteryList.Length);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		if (dataPath != null && Directory.Exists(dataPath))
-			Directory.Delete(dataPath, true);
-	}
-
 	// A player who has reached mission `mission` (of the given mode) and goes through the loading scene to the gunner scene.
 	void enterGunner(GameMode mode, int mission, bool isReturningPlayer, Action setSavedData = null)
 	{
-		dataPath = TestGame.freshData();
 		GameHost.start();
 		UnityEngine.Random.InitState(7);
 		GameController.gameMode = mode;

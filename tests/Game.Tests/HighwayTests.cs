@@ -1,41 +1,14 @@
 // The highway (driving) mode played through the host's own scene loaders: prepare and drive, sections and arrival, road blocks,
 // zombies on the car, the collector and the gun, nitro, repair, bonus crates, winning and losing, and the endless highway.
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class HighwayTests : IDisposable
+public class HighwayTests : GameTest
 {
-	string dataPath;
-
-	public void Dispose()
-	{
-		Time.timeScale = 1;
-		EngineHost.Reset();
-		// the saved data these tests changed goes back to a new player's, for the tests that follow in this process
-		GameController.gameMode = GameMode.CAREER;
-		GameController.isHmode = false;
-		GameData.currentMission = 0;
-		GameData.unlockedMission = 0;
-		GameData.money = 3000;
-		GameData.healthBags = 1;
-		GameData.handGrenades = 1;
-		GameData.landmines = 1;
-		GameData.remainRotateTableCount = 1;
-		GameData.endless_H_max_distance = 0;
-		GameData.hasPassHighwayTutorial = false;
-		Array.Clear(GameData.missionStarList, 0, GameData.missionStarList.Length);
-		Array.Clear(GameData.tutorialCompleteList, 0, GameData.tutorialCompleteList.Length);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		if (dataPath != null && Directory.Exists(dataPath))
-			Directory.Delete(dataPath, true);
-	}
-
 	// A player who has reached mission `mission` (of the given mode) and goes through the loading scene to the highway.
 	void enterHighway(GameMode mode, int mission, bool isReturningPlayer, Action setSavedData = null)
 	{
-		dataPath = TestGame.freshData();
 		GameHost.start();
 		UnityEngine.Random.InitState(7);
 		GameController.gameMode = mode;
@@ -472,7 +445,7 @@ public class HighwayTests : IDisposable
 		Assert.Equal("UIGameFailed", currentUI());
 		Assert.Equal(distance, GameData.endless_H_max_distance);
 		Assert.True(UIGameFailed.instance.isNewRecord);
-		TestGame.reloadSavedData();
+		reloadSavedData();
 		Assert.Equal(distance, GameData.endless_H_max_distance);
 		Assert.Empty(EngineHost.Errors);
 	}

@@ -1,70 +1,14 @@
 using System;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests : GameTest
 {
-	readonly string dataPath;
-	readonly GameDataSnapshot savedGameData = new GameDataSnapshot();
-
+	// a new player who has seen today's daily bonus, without the tutorials
 	public MenuTests()
 	{
-		dataPath = Path.Combine(Path.GetTempPath(), "menu_" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-		EngineHost.Reset();
-		GameController.mainMenuOutMode = MainMenuOutMode.DEFAULT;
-		GameController.gameMode = GameMode.CAREER;
 		GameController.isAddTutorial = false;
 		Platform.hasShowDailyBonus = true;
-		GameData.money = 3000;
-		GameData.unlockedMission = 0;
-		GameData.currentMission = 0;
-		Array.Clear(GameData.missionStarList, 0, GameData.missionStarList.Length);
-		GameData.isMusicOn = true;
-		GameData.isSoundOn = true;
-		GameData.musicVolum = 50;
-		GameData.soundVolum = 50;
-	}
-
-	public void Dispose()
-	{
-		EngineHost.Reset();
-		savedGameData.restore();
-		GameController.mainMenuOutMode = MainMenuOutMode.DEFAULT;
-		GameController.gameMode = GameMode.CAREER;
-		GameController.isAddTutorial = true;
-		Platform.hasShowDailyBonus = false;
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		if (Directory.Exists(dataPath))
-			Directory.Delete(dataPath, true);
-	}
-
-	// GameData's static values, put back after a test so that the tests after it start from the same values
-	internal sealed class GameDataSnapshot
-	{
-		static readonly FieldInfo[] fields = Array.FindAll(typeof(GameData).GetFields(BindingFlags.Public | BindingFlags.Static),
-			f => !f.IsLiteral && !f.IsInitOnly);
-		readonly object[] values;
-
-		public GameDataSnapshot()
-		{
-			values = Array.ConvertAll(fields, f => f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null));
-		}
-
-		public void restore()
-		{
-			for (int i = 0; i < fields.Length; i++)
-			{
-				Array saved = values[i] as Array;
-				Array now = fields[i].GetValue(null) as Array;
-				if (saved != null && now != null && now.Rank == saved.Rank && now.Length == saved.Length)
-					Array.Copy(saved, now, saved.Length);
-				else
-					fields[i].SetValue(null, values[i]);
-			}
-		}
 	}
 
 	static UIBase current { get { return MonoInstance<UISwitcher>.instance.getCurrentUI(true); } }

@@ -1,13 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-public class RegulatorTests
+public class RegulatorTests : GameTest
 {
 	// FrameTextureAnimation moves one frame each time its Regulator's period has passed.
 	[Fact]
 	public void AFrameAnimationStepsOncePerPeriod()
 	{
-		TestGame.freshData();
 		GameObject go = GameHost.createObject("anim");
 		go.AddComponent<MeshRenderer>();
 		FrameTextureAnimation anim = go.AddComponent<FrameTextureAnimation>();

@@ -1,25 +1,50 @@
-// Test set-up shared by the test classes: a fresh save folder for each test, and reading the saved data again.
+// Test set-up shared by the test classes: each test starts as a new player, with its saves in a new
+// empty folder, and the game's static state as a fresh start of the program has it.
 using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
 
-public static class TestGame
+public abstract class GameTest : IDisposable
 {
-	// A new player: the saves point at a new empty folder, GameData holds its first values again, the engine is reset.
-	public static string freshData()
+	// GameData's values as the program starts, taken before any test has changed them
+	static readonly FieldInfo[] gameDataFields = Array.FindAll(typeof(GameData).GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static),
+		f => !f.IsLiteral && !f.IsInitOnly);
+	static readonly object[] gameDataAtStart = Array.ConvertAll(gameDataFields, f => f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null));
+
+	protected readonly string dataPath;
+
+	protected GameTest()
 	{
-		typeof(GameData).TypeInitializer.Invoke(null, null);
-		string path = Path.Combine(Path.GetTempPath(), "game_test_" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", path);
+		dataPath = Path.Combine(Path.GetTempPath(), "game_test_" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+		for (int i = 0; i < gameDataFields.Length; i++)
+		{
+			Array start = gameDataAtStart[i] as Array;
+			gameDataFields[i].SetValue(null, start == null ? gameDataAtStart[i] : start.Clone());
+		}
+		Time.timeScale = 1;
 		EngineHost.Reset();
 		PlayerPrefs.DeleteAll();
 		reloadSavedData();
-		return path;
+		GameController.gameMode = GameMode.CAREER;
+		GameController.mainMenuOutMode = MainMenuOutMode.DEFAULT;
+		GameController.isHmode = false;
+		GameController.isAddTutorial = true;
+		Platform.hasShowDailyBonus = false;
+	}
+
+	public void Dispose()
+	{
+		Time.timeScale = 1;
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
+		if (Directory.Exists(dataPath))
+			Directory.Delete(dataPath, true);
 	}
 
 	// What a new start of the game does with the saved data: GameData reads it all again.
-	public static void reloadSavedData()
+	protected static void reloadSavedData()
 	{
 		typeof(GameData).GetField("isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		GameData.init();
