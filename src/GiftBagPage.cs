@@ -46,6 +46,12 @@ public class GiftBagPage : MonoBehaviour {
 			CytarenSdk.Instance.PayFor (Platform.instance.giftbag_product_id[1]);
         }
     }
+    void OnEnable() {
+        SDKUnityCallbackListener.OnPaySuccess += PayOnsuccess;
+    }
+    void OnDisable() {
+        SDKUnityCallbackListener.OnPaySuccess -= PayOnsuccess;
+    }
     void PayOnsuccess(string ID) {
             string Model = CytarenSdk.GetProductIdentifier(ID);
             OnsuccessBuy(Model);

@@ -376,6 +376,42 @@ public class GunnerTests : GameTest
 		Assert.Equal("", GameHost.act("click btLottery"));
 		GameHost.wait(1);
 		Assert.Same(UILottery.instance, currentUI);
+
+		// a spin uses one of the spins, and claiming banks its prize
+		int riches = GameData.money + GameData.healthBags + GameData.handGrenades + GameData.landmines;
+		Assert.Equal("", GameHost.act("click btRotate"));
+		GameHost.wait(5);
+		Assert.Equal(lotteries, GameData.remainRotateTableCount);
+		Assert.Equal("", GameHost.act("click btClaim"));
+		Assert.True(GameData.money + GameData.healthBags + GameData.handGrenades + GameData.landmines > riches);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AGiftBagOfferedOnGivingUpIsGrantedOnlyWhenItsPaymentSucceeds()
+	{
+		enterGunner(GameMode.CAREER, 3, true);
+		play();
+		UnityEngine.Random.InitState(1);
+		car.onAttacked(1000);
+		GameHost.wait(1.5f);
+		Assert.Equal("", GameHost.act("click btCancel"));
+		GameHost.wait(1);
+		Assert.True(game.package.activeSelf);
+		string bag = GameData.gift_isgold ? "GoldBuybtn" : "CrazyBuybtn";
+		int money = GameData.money, bags = GameData.healthBags;
+
+		// the billing answers unpaid: nothing is granted and the offer stays
+		Assert.Equal("", GameHost.act("click " + bag));
+		Assert.Equal(money, GameData.money);
+		Assert.True(game.package.activeSelf);
+
+		// what the billing side reports on a completed payment (test code only)
+		SDKUnityCallbackListener.OnPaySuccess(Platform.instance.giftbag_product_id[GameData.gift_isgold ? 1 : 0]);
+		Assert.True(GameData.money > money);
+		Assert.True(GameData.healthBags > bags);
+		Assert.False(game.package.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt(GameData.gift_isgold ? "GiftBagpage_isgold" : "GiftBagpage_isCrazy", 0));
 		Assert.Empty(EngineHost.Errors);
 	}
 
