@@ -267,7 +267,7 @@ public class HighwayTests : GameTest
 	public void NitroSpeedsUpAndAnEmptyTankIsFilledForMoney()
 	{
 		enterHighway(GameMode.CAREER, 1, true);
-		GameData.money = 1000;
+		GameData.money = 3000;
 		startDriving();
 		int charges = car.currentSpeedUp;
 		Assert.Equal(car.property_speedUpAmounts, charges);
@@ -275,16 +275,7 @@ public class HighwayTests : GameTest
 
 		GameHost.wait(1);
 		float normal = car.normalSpeed;
-		for (int i = 0; i < charges; i++)
-		{
-			Assert.Equal("", GameHost.act("click btSpeedUp"));
-			Assert.True(car.isHighSpeed);
-			GameHost.wait(2);
-			Assert.True(H_Car.speed > normal);
-			GameHost.wait(1.5f);
-			Assert.False(car.isHighSpeed);
-		}
-		Assert.Equal(0, car.currentSpeedUp);
+		useAllNitro(charges, normal);
 		Assert.Equal("+", UIText("txtSpeedUpAmounts"));
 
 		// with the tank empty the game stops and offers a refill
@@ -295,12 +286,36 @@ public class HighwayTests : GameTest
 		Assert.Equal("500 Fill Up?", UIText("txtDescribe"));
 		Assert.Equal("", GameHost.act("click btOk"));
 		GameHost.wait(0.5f);
-		Assert.Equal(500, GameData.money);
+		Assert.Equal(2500, GameData.money);
 		Assert.Equal(charges, car.currentSpeedUp);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("H_UIPlaying", currentUI());
 		Assert.Equal(2000, game.getSpeedUpPrice());
+
+		// the second refill is paid once
+		useAllNitro(charges, normal);
+		Assert.Equal("", GameHost.act("click btSpeedUp"));
+		GameHost.wait(0.5f);
+		Assert.Equal("", GameHost.act("click btOk"));
+		GameHost.wait(0.5f);
+		Assert.Equal(500, GameData.money);
+		Assert.Equal(charges, car.currentSpeedUp);
+		Assert.Equal("H_UIPlaying", currentUI());
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	static void useAllNitro(int charges, float normal)
+	{
+		for (int i = 0; i < charges; i++)
+		{
+			Assert.Equal("", GameHost.act("click btSpeedUp"));
+			Assert.True(car.isHighSpeed);
+			GameHost.wait(2);
+			Assert.True(H_Car.speed > normal);
+			GameHost.wait(1.5f);
+			Assert.False(car.isHighSpeed);
+		}
+		Assert.Equal(0, car.currentSpeedUp);
 	}
 
 	[Fact]
