@@ -1,8 +1,8 @@
 // Scene 4: the Gunner (shooting) mode: the car in the middle of a crossroads with zombies coming from its four sides. The game state,
 // the camera rig (inside the car-in intro) with the weapons' points and the night masks, aim, weapons and items, zombie waves and their
 // paths, the pools, the preset scenery, the level systems (tasks, warning, radar, hints) and the screens.
-using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 public static class GunnerScene
 {
@@ -33,11 +33,7 @@ public static class GunnerScene
 		UIItemStoreDialog itemStore = GameHost.createScreen<UIItemStoreDialog>("UI/ItemStoreDialog");
 		itemStore.isDialog = true;
 		UIStore store = GameHost.createScreen<UIStore>("UI/Store");
-		UISureDialog sure = GameHost.createScreen<UISureDialog>("UI/SureDialog");
-		// the save-me state and the item store read the dialog's buttons on every click, so its view is in the scene from the start (hidden)
-		GameObject sureView = new UICreator().createUI(sure.transform, sure.prefabName);
-		sure.uiGetter = sureView.GetComponent<UISureDialogGetter>();
-		sureView.SetActiveRecursively(false);
+		UISureDialog sure = createSureDialog();
 		UILottery lottery = GameHost.createScreen<UILottery>("UI/Lottery");
 		UICarIn carIn = GameHost.createScreen<UICarIn>("UI/CarIn");
 		component<PlayAnimationWhenPause>("PlayAnimationWhenPause");
@@ -95,69 +91,6 @@ public static class GunnerScene
 		component<TouchHelper>("TouchHelper");
 	}
 
-	static T component<T>(string name) where T : MonoBehaviour
-	{
-		GameObject go = GameHost.createObject(name);
-		T c = go.AddComponent<T>();
-		go.SetActive(true);
-		return c;
-	}
-
-	// An inactive object placed in its parent's space (the parent may already be moved or turned).
-	static GameObject node(Transform parent, string name, Vector3 localPosition)
-	{
-		GameObject go = GameHost.createObject(name, parent);
-		go.transform.localPosition = localPosition;
-		go.transform.localRotation = Quaternion.identity;
-		go.transform.localScale = Vector3.one;
-		return go;
-	}
-
-	static GameObject child(Transform parent, string name, Vector3 localPosition)
-	{
-		GameObject go = node(parent, name, localPosition);
-		go.SetActive(true);
-		return go;
-	}
-
-	static Renderer renderer(Transform parent, string name, Vector3 localPosition)
-	{
-		GameObject go = node(parent, name, localPosition);
-		Renderer r = go.AddComponent<MeshRenderer>();
-		go.SetActive(true);
-		return r;
-	}
-
-	static GUITexture guiTexture(Transform parent, string name, Vector3 position)
-	{
-		GameObject go = GameHost.createObject(name, parent);
-		go.transform.position = position;
-		GUITexture t = go.AddComponent<GUITexture>();
-		go.SetActive(true);
-		return t;
-	}
-
-	static void clips(Animation anim, params string[] namesAndLengths)
-	{
-		for (int i = 0; i + 1 < namesAndLengths.Length; i += 2)
-		{
-			AnimationClip clip = new AnimationClip { name = namesAndLengths[i], length = float.Parse(namesAndLengths[i + 1], System.Globalization.CultureInfo.InvariantCulture) };
-			anim.AddClip(clip, clip.name);
-			if (i == 0)
-				anim.clip = clip;
-		}
-	}
-
-	static GameObject prefab(string path)
-	{
-		return (GameObject)Resources.Load(path, typeof(GameObject));
-	}
-
-	static AnimationCurve line()
-	{
-		return new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
-	}
-
 	// A point given by its distance in front of the car and to its right, turned to face the car from `direction`.
 	static Vector3 around(CarDirection direction, float forward, float right)
 	{
@@ -192,21 +125,6 @@ public static class GunnerScene
 		foreach (ObjectType type in particles)
 			factory<FactoryBase>(ctrl, go.transform, type, "Gunner/Particle");
 		return ctrl;
-	}
-
-	static T factory<T>(FactoryController ctrl, Transform parent, ObjectType type, string path) where T : FactoryBase
-	{
-		GameObject go = GameHost.createObject("Factory_" + type, parent);
-		T f = go.AddComponent<T>();
-		f.factoryCtrl = ctrl;
-		f.objectType = type;
-		f.maxObjectCount = 20;
-		if (path != null)
-			f.prefab = prefab(path);
-		f.usebleList = new List<GameObject>();
-		f.usingList = new List<GameObject>();
-		go.SetActive(true);
-		return f;
 	}
 
 	// The car-in intro: the car of GameController.carType drives into carHolder with its weapons on weaponHolder, the camera rig rides
@@ -267,31 +185,6 @@ public static class GunnerScene
 			radar.points[i] = renderer(radar.view, "point" + i, Vector3.zero);
 		go.SetActive(true);
 		return radar;
-	}
-
-	// The gift-bag offer shown now and then after a lost game: a title, the gold and the crazy bundle, close and buy buttons.
-	static GameObject createGiftBagPage(Transform parent)
-	{
-		GameObject go = GameHost.createObject("package", parent);
-		GiftBagPage page = go.AddComponent<GiftBagPage>();
-		page.Title = child(go.transform, "Title", Vector3.zero).AddComponent<UISprite>();
-		page.GoldObj = new GameObject[] { child(go.transform, "gold", Vector3.zero) };
-		page.CrazyObj = new GameObject[] { child(go.transform, "crazy", Vector3.zero) };
-		page.goldprice = child(page.GoldObj[0].transform, "goldprice", Vector3.zero).AddComponent<UILabel>();
-		page.crazyprice = child(page.CrazyObj[0].transform, "crazyprice", Vector3.zero).AddComponent<UILabel>();
-		page.Colsebtn = button(go.transform, "Colsebtn");
-		page.GoldBuybtn = button(page.GoldObj[0].transform, "GoldBuybtn");
-		page.CrazyBuybtn = button(page.CrazyObj[0].transform, "CrazyBuybtn");
-		// it starts hidden: GameStateController.ShowGiftBagpage activates it
-		return go;
-	}
-
-	static GameObject button(Transform parent, string name)
-	{
-		GameObject go = child(parent, name, Vector3.zero);
-		go.AddComponent<UIButton>();
-		go.AddComponent<BoxCollider>();
-		return go;
 	}
 
 	// The ground the bullets, the grenade marker and the landmine marker meet; a hit on it throws sparks.
@@ -520,32 +413,6 @@ public static class GunnerScene
 		warning.cameraTransform = cam;
 		for (int d = 0; d < 4; d++)
 			warning.warningViewList[d] = renderer(go.transform, "warningView" + d, Vector3.zero);
-		go.SetActive(true);
-	}
-
-	// NightMode's two mask planes in front of the main camera and its dark overlay.
-	static void createNightMode(Transform cam)
-	{
-		GameObject go = GameHost.createObject("NightMode");
-		NightMode night = go.AddComponent<NightMode>();
-		night.nightModeMask = renderer(cam, "nightModeMask", new Vector3(0, 0, 1.5f));
-		night.viewMask = renderer(cam, "viewMask", new Vector3(0, 0, 1.4f));
-		night.nightDarkMask = guiTexture(go.transform, "nightDarkMask", new Vector3(0.5f, 0.5f, 5));
-		go.SetActive(true);
-	}
-
-	// The banner for "Wave 1", "Wave Clear", "No Ammo." and the like.
-	static void createInfoHint()
-	{
-		GameObject go = GameHost.createObject("InfoHintController");
-		GUIText txt = go.AddComponent<GUIText>();
-		txt.font = new Font { material = new Material(Shader.Find("GUI/Text Shader")) };
-		MyText mText = go.AddComponent<MyText>();
-		clips(go.AddComponent<Animation>(), "ui_info_hint", "2", "ui_info_hint2", "2");
-		InfoHintController hint = go.AddComponent<InfoHintController>();
-		hint.txt = txt;
-		hint.mText = mText;
-		guiTexture(go.transform, "img_kill_num_blood", new Vector3(0.5f, 0.6f, 2));
 		go.SetActive(true);
 	}
 

@@ -2,6 +2,7 @@
 // and its systems (sections, taximeter, road blocks, zombies, collector, gun, bonus crate, tasks), the pools, and the screens.
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 public static class HighwayScene
 {
@@ -14,8 +15,8 @@ public static class HighwayScene
 
 		// the screens first: the game state and the getters of their views look them up
 		H_UIPlaying playing = GameHost.createScreen<H_UIPlaying>("UI/HighwayPlaying");
-		playing.curveTaskShow = easeCurve();
-		playing.curveTaskHide = easeCurve();
+		playing.curveTaskShow = line();
+		playing.curveTaskHide = line();
 		UIPrepare prepare = GameHost.createScreen<UIPrepare>("UI/Prepare");
 		UIPause pause = GameHost.createScreen<UIPause>("UI/Pause");
 		pause.isDialog = true;
@@ -25,11 +26,7 @@ public static class HighwayScene
 		UIItemStoreDialog itemStore = GameHost.createScreen<UIItemStoreDialog>("UI/ItemStoreDialog");
 		itemStore.isDialog = true;
 		UIStore store = GameHost.createScreen<UIStore>("UI/Store");
-		UISureDialog sure = GameHost.createScreen<UISureDialog>("UI/SureDialog");
-		// the playing state reads the dialog's buttons on every click, so its view is in the scene from the start (hidden)
-		GameObject sureView = new UICreator().createUI(sure.transform, sure.prefabName);
-		sure.uiGetter = sureView.GetComponent<UISureDialogGetter>();
-		sureView.SetActiveRecursively(false);
+		UISureDialog sure = createSureDialog();
 		UILottery lottery = GameHost.createScreen<UILottery>("UI/Lottery");
 
 		GameObject pauseAnim = GameHost.createObject("PlayAnimationWhenPause");
@@ -37,7 +34,7 @@ public static class HighwayScene
 		pauseAnim.SetActive(true);
 
 		Camera mainCamera = createCameraRig();
-		createNightMode(mainCamera);
+		createNightMode(mainCamera.transform);
 		createInfoHint();
 		createFactories(uiCamera.transform);
 
@@ -84,27 +81,9 @@ public static class HighwayScene
 		component<H_TaskSystem>("H_TaskSystem");
 	}
 
-	static T component<T>(string name) where T : MonoBehaviour
-	{
-		GameObject go = GameHost.createObject(name);
-		T c = go.AddComponent<T>();
-		go.SetActive(true);
-		return c;
-	}
-
-	static GameObject prefab(string path)
-	{
-		return (GameObject)Resources.Load(path, typeof(GameObject));
-	}
-
 	static GameObject instantiate(string path)
 	{
 		return (GameObject)Object.Instantiate(prefab(path));
-	}
-
-	static AnimationCurve easeCurve()
-	{
-		return new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
 	}
 
 	// H_CameraController moves the rig (from the feature view behind it to its place), xMoveHolder follows the car sideways,
@@ -120,7 +99,7 @@ public static class HighwayScene
 		rig.transform.position = new Vector3(0, 5, -9);
 		rig.transform.eulerAngles = new Vector3(18, 0, 0);
 		H_CameraController ctrl = rig.AddComponent<H_CameraController>();
-		ctrl.curve = easeCurve();
+		ctrl.curve = line();
 		ctrl.featureTrans = feature.transform;
 		GameObject holder = GameHost.createObject("xMoveHolder", rig.transform);
 		ctrl.xMoveHolder = holder.transform;
@@ -135,69 +114,15 @@ public static class HighwayScene
 		return camera;
 	}
 
-	// NightMode's two mask planes in front of the main camera and its dark overlay.
-	static void createNightMode(Camera mainCamera)
-	{
-		GameObject go = GameHost.createObject("NightMode");
-		NightMode night = go.AddComponent<NightMode>();
-		night.nightModeMask = plane("nightModeMask", mainCamera.transform, 1.5f);
-		night.viewMask = plane("viewMask", mainCamera.transform, 1.4f);
-		GameObject dark = GameHost.createObject("nightDarkMask", go.transform);
-		night.nightDarkMask = dark.AddComponent<GUITexture>();
-		dark.SetActive(true);
-		go.SetActive(true);
-	}
-
-	static Renderer plane(string name, Transform parent, float z)
-	{
-		GameObject go = GameHost.createObject(name, parent);
-		go.transform.localPosition = new Vector3(0, 0, z);
-		Renderer r = go.AddComponent<MeshRenderer>();
-		go.SetActive(true);
-		return r;
-	}
-
-	// The banner for "Mission Complete Bonus" and the like.
-	static void createInfoHint()
-	{
-		GameObject go = GameHost.createObject("InfoHintController");
-		GUIText txt = go.AddComponent<GUIText>();
-		txt.font = new Font { material = new Material(Shader.Find("GUI/Text Shader")) };
-		MyText mText = go.AddComponent<MyText>();
-		Animation anim = go.AddComponent<Animation>();
-		anim.AddClip(new AnimationClip { name = "ui_info_hint", length = 2 }, "ui_info_hint");
-		anim.AddClip(new AnimationClip { name = "ui_info_hint2", length = 2 }, "ui_info_hint2");
-		InfoHintController hint = go.AddComponent<InfoHintController>();
-		hint.txt = txt;
-		hint.mText = mText;
-		GameObject blood = GameHost.createObject("img_kill_num_blood", go.transform);
-		blood.AddComponent<GUITexture>();
-		blood.SetActive(true);
-		go.SetActive(true);
-	}
-
 	// FactoryController with the pools the highway uses: zombie health bars, bonus hints (on the UI camera) and blood stains.
 	static void createFactories(Transform uiParent)
 	{
 		GameObject go = GameHost.createObject("FactoryController");
 		FactoryController ctrl = go.AddComponent<FactoryController>();
 		go.SetActive(true);
-		factory(ctrl, go.transform, ObjectType.HEALTH_PROGRESS, "Highway/HealthProgress");
-		factory(ctrl, uiParent, ObjectType.UI_BONUS_HINT, "UI/BonusHint");
-		factory(ctrl, go.transform, ObjectType.PARTICLE_BLOOD_DECAL, "Highway/BloodDecal");
-	}
-
-	static void factory(FactoryController ctrl, Transform parent, ObjectType type, string path)
-	{
-		GameObject go = GameHost.createObject("Factory_" + type, parent);
-		FactoryBase f = go.AddComponent<FactoryBase>();
-		f.factoryCtrl = ctrl;
-		f.objectType = type;
-		f.maxObjectCount = 10;
-		f.prefab = prefab(path);
-		f.usebleList = new List<GameObject>();
-		f.usingList = new List<GameObject>();
-		go.SetActive(true);
+		factory<FactoryBase>(ctrl, go.transform, ObjectType.HEALTH_PROGRESS, "Highway/HealthProgress");
+		factory<FactoryBase>(ctrl, uiParent, ObjectType.UI_BONUS_HINT, "UI/BonusHint");
+		factory<FactoryBase>(ctrl, go.transform, ObjectType.PARTICLE_BLOOD_DECAL, "Highway/BloodDecal");
 	}
 
 	static GameObject createFog()
@@ -211,38 +136,6 @@ public static class HighwayScene
 		return fog;
 	}
 
-	// The gift-bag offer shown now and then after a lost run: a title, the gold and the crazy bundle, close and buy buttons.
-	static GameObject createGiftBagPage(Transform parent)
-	{
-		GameObject go = GameHost.createObject("package", parent);
-		GiftBagPage page = go.AddComponent<GiftBagPage>();
-		page.Title = child(go, "Title").AddComponent<UISprite>();
-		page.GoldObj = new GameObject[] { child(go, "gold") };
-		page.CrazyObj = new GameObject[] { child(go, "crazy") };
-		page.goldprice = child(page.GoldObj[0], "goldprice").AddComponent<UILabel>();
-		page.crazyprice = child(page.CrazyObj[0], "crazyprice").AddComponent<UILabel>();
-		page.Colsebtn = button(go, "Colsebtn");
-		page.GoldBuybtn = button(page.GoldObj[0], "GoldBuybtn");
-		page.CrazyBuybtn = button(page.CrazyObj[0], "CrazyBuybtn");
-		// it starts hidden: H_GameStateController.ShowGiftBagpage activates it
-		return go;
-	}
-
-	static GameObject child(GameObject parent, string name)
-	{
-		GameObject go = GameHost.createObject(name, parent.transform);
-		go.SetActive(true);
-		return go;
-	}
-
-	static GameObject button(GameObject parent, string name)
-	{
-		GameObject go = child(parent, name);
-		go.AddComponent<UIButton>();
-		go.AddComponent<BoxCollider>();
-		return go;
-	}
-
 	// H_CarSwitcher puts the car of GameController.carType on the road and hangs weaponHolder (with H_Gun) on its holder point.
 	static void createCar()
 	{
@@ -253,7 +146,7 @@ public static class HighwayScene
 		gunGo.AddComponent<Animation>();
 		gun.weaponHolder = holder.transform;
 		gun.recoilAnimHolder = gunGo.GetComponent<Animation>();
-		gun.muzzle = child(gunGo, "muzzle").transform;
+		gun.muzzle = child(gunGo.transform, "muzzle", Vector3.zero).transform;
 		GameObject flash = GameHost.createObject("muzzleFlash", gunGo.transform);
 		flash.AddComponent<MeshRenderer>();
 		gun.muzzleFlash = flash.transform;
