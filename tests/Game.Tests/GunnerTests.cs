@@ -7,22 +7,6 @@ using Xunit;
 
 public class GunnerTests : GameTest
 {
-	// A player who has reached mission `mission` (of the given mode) and goes through the loading scene to the gunner scene.
-	void enterGunner(GameMode mode, int mission, bool isReturningPlayer, Action setSavedData = null)
-	{
-		GameHost.start();
-		UnityEngine.Random.InitState(7);
-		GameController.gameMode = mode;
-		GameController.setCareerLevel(mission);
-		GameData.unlockedMission = mission;
-		for (int i = 0; i < GameData.tutorialCompleteList.Length; i++)
-			GameData.tutorialCompleteList[i] = isReturningPlayer;
-		if (setSavedData != null)
-			setSavedData();
-		EngineHost.LoadScene(3);
-		GameHost.wait(1);
-	}
-
 	static GameStateController game { get { return MonoInstance<GameStateController>.instance; } }
 	static Car car { get { return MonoInstance<Car>.instance; } }
 	static UIBase currentUI { get { return MonoInstance<UISwitcher>.instance.getCurrentUI(true); } }
@@ -85,7 +69,7 @@ public class GunnerTests : GameTest
 	public void PrepareShowsTheTasksAndANightMissionAsksForNightVisionFirst()
 	{
 		// a day mission: the car drives in, then the tasks of the level file
-		enterGunner(GameMode.CAREER, 2, true);
+		enterMission(GameMode.CAREER, 2, true);
 		waitForPrepare();
 		string view = GameHost.look();
 		Assert.Contains("txtTitle: Mission 3", view);
@@ -95,7 +79,7 @@ public class GunnerTests : GameTest
 		Assert.Equal(NightMode.State.DAY, nightState());
 
 		// a night mission for a player who has not yet used night vision: it is dark, and night vision comes before play
-		enterGunner(GameMode.CAREER, 6, true, () => GameData.tutorialCompleteList[(int)TutorialType.OPEN_NIGHT_VISION] = false);
+		enterMission(GameMode.CAREER, 6, true, () => GameData.tutorialCompleteList[(int)TutorialType.OPEN_NIGHT_VISION] = false);
 		waitForPrepare();
 		Assert.Null(GameHost.find("btPlay"));
 		Assert.NotNull(GameHost.find("nightDarkMask"));
@@ -121,7 +105,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void WavesStartOnTimeAndZombiesWalkToTheCarAndHurtIt()
 	{
-		enterGunner(GameMode.CAREER, 0, true);
+		enterMission(GameMode.CAREER, 0, true);
 		play();
 		// the first wave starts at once: its first group of ten comes over four seconds, and the wave is announced
 		ZombieWave wave = MonoInstance<ZombieWave>.instance;
@@ -146,7 +130,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void TheMachineGunHitsWhatTheAimIsOnAndReloads()
 	{
-		enterGunner(GameMode.CAREER, 0, true);
+		enterMission(GameMode.CAREER, 0, true);
 		play();
 		Zombie zombie = spawn(ObjectType.ZOMBIE_L3, 6, true);
 		zombie.property_health = 1000;
@@ -180,7 +164,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void AHeadshotDoesDoubleDamageAndKillsByTheHead()
 	{
-		enterGunner(GameMode.CAREER, 0, true);
+		enterMission(GameMode.CAREER, 0, true);
 		play();
 		Zombie zombie = spawn(ObjectType.ZOMBIE_L2, 8);
 		zombie.healthFlag = 10;
@@ -203,7 +187,7 @@ public class GunnerTests : GameTest
 		for (int weapon = 0; weapon < 5; weapon++)
 		{
 			int type = weapon;
-			enterGunner(GameMode.CAREER, 20, true, () => {
+			enterMission(GameMode.CAREER, 20, true, () => {
 				GameData.currentRocketType = type;
 				GameData.boughtRocketList[type] = true;
 			});
@@ -233,7 +217,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void AHandGrenadeDraggedOntoZombiesBlowsThemUp()
 	{
-		enterGunner(GameMode.CAREER, 3, true);
+		enterMission(GameMode.CAREER, 3, true);
 		play();
 		Zombie zombie = spawn(ObjectType.ZOMBIE_L3, 8, true);
 		zombie.healthFlag = 100;
@@ -258,7 +242,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void ALandmineSetOnTheRoadBlowsUpTheZombieThatWalksIntoIt()
 	{
-		enterGunner(GameMode.CAREER, 3, true);
+		enterMission(GameMode.CAREER, 3, true);
 		play();
 		Vector3 forward = Quaternion.Euler(0, MonoInstance<CameraController>.instance.starEulerY, 0) * Vector3.forward;
 		// off the roads the marker is red and the mine goes back
@@ -297,7 +281,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void AHealthBagRepairsTheCarAndTheItemStoreSellsMore()
 	{
-		enterGunner(GameMode.CAREER, 3, true);
+		enterMission(GameMode.CAREER, 3, true);
 		play();
 		// full health: pressing costs nothing
 		Assert.Equal("", GameHost.act("click btHealthBag"));
@@ -333,7 +317,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void KilledZombiesDropBonusesThatFlyToTheirButtons()
 	{
-		enterGunner(GameMode.CAREER, 3, true);
+		enterMission(GameMode.CAREER, 3, true);
 		play();
 		Zombie zombie = spawn(ObjectType.ZOMBIE_L1, 8, true);
 		zombie.probabilityBonus = 1;
@@ -354,7 +338,7 @@ public class GunnerTests : GameTest
 	public void WinningWithBothTasksGivesThreeStarsBanksTheMoneyUnlocksTheNextMissionAndOffersTheLottery()
 	{
 		// mission 11: no zombie may blow itself up, and 8 headshots
-		enterGunner(GameMode.CAREER, 10, true);
+		enterMission(GameMode.CAREER, 10, true);
 		int lotteries = GameData.remainRotateTableCount;
 		play();
 		headshotAll(120);
@@ -390,7 +374,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void AGiftBagOfferedOnGivingUpIsGrantedOnlyWhenItsPaymentSucceeds()
 	{
-		enterGunner(GameMode.CAREER, 3, true);
+		enterMission(GameMode.CAREER, 3, true);
 		play();
 		UnityEngine.Random.InitState(1);
 		car.onAttacked(1000);
@@ -418,7 +402,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void LosingOffersSaveMeAtItsPriceThenTheFailedScreen()
 	{
-		enterGunner(GameMode.CAREER, 3, true);
+		enterMission(GameMode.CAREER, 3, true);
 		play();
 		car.onAttacked(1000);
 		Assert.True(game.hasOver);
@@ -450,7 +434,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void PauseResumesRestartsQuitsAndOpensTheOptions()
 	{
-		enterGunner(GameMode.CAREER, 3, true);
+		enterMission(GameMode.CAREER, 3, true);
 		play();
 		Assert.Equal("", GameHost.act("click btPause"));
 		GameHost.wait(0.5f);
@@ -477,7 +461,7 @@ public class GunnerTests : GameTest
 		Assert.Empty(EngineHost.Errors);
 
 		// quit goes to the menu
-		enterGunner(GameMode.CAREER, 3, true);
+		enterMission(GameMode.CAREER, 3, true);
 		play();
 		Assert.Equal("", GameHost.act("click btPause"));
 		GameHost.wait(0.5f);
@@ -490,7 +474,7 @@ public class GunnerTests : GameTest
 	[Fact]
 	public void EndlessShootingGoesThroughStagesAndSavesTheBestWave()
 	{
-		enterGunner(GameMode.ENDLESS_G, 20, true);
+		enterMission(GameMode.ENDLESS_G, 20, true);
 		play();
 		Assert.True(game.isEndless);
 		Assert.Null(GameHost.find("ojTasks"));

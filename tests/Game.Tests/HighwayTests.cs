@@ -6,23 +6,6 @@ using Xunit;
 
 public class HighwayTests : GameTest
 {
-	// A player who has reached mission `mission` (of the given mode) and goes through the loading scene to the highway.
-	void enterHighway(GameMode mode, int mission, bool isReturningPlayer, Action setSavedData = null)
-	{
-		GameHost.start();
-		UnityEngine.Random.InitState(7);
-		GameController.gameMode = mode;
-		GameController.setCareerLevel(mission);
-		GameData.unlockedMission = mission;
-		GameData.isHighwayButtonCtrl = true;
-		for (int i = 0; i < GameData.tutorialCompleteList.Length; i++)
-			GameData.tutorialCompleteList[i] = isReturningPlayer;
-		if (setSavedData != null)
-			setSavedData();
-		EngineHost.LoadScene(3);
-		GameHost.wait(1);
-	}
-
 	void startDriving()
 	{
 		Assert.Equal("", GameHost.act("click btPlay"));
@@ -84,7 +67,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void FirstHighwayMissionPreparesWithTutorialAndStartsDriving()
 	{
-		enterHighway(GameMode.CAREER, 1, false);
+		enterMission(GameMode.CAREER, 1, false);
 
 		Assert.Equal(5, Application.loadedLevel);
 		Assert.True(GameController.isHmode);
@@ -117,7 +100,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void DistanceGrowsThroughTheSectionsAndArrivingWinsTheMission()
 	{
-		enterHighway(GameMode.CAREER, 1, true);
+		enterMission(GameMode.CAREER, 1, true);
 		GameData.healthBags = 20;
 		int money = GameData.money;
 		startDriving();
@@ -165,7 +148,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void RoadBlocksHitHeadOnStopTheCarAndHitOnTheSideRaiseIt()
 	{
-		enterHighway(GameMode.CAREER, 1, true);
+		enterMission(GameMode.CAREER, 1, true);
 		startDriving();
 		float health = car.healthFlag;
 
@@ -193,7 +176,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void ZombiesJumpOnTheCarAndAreShakenOffOrRubbedOff()
 	{
-		enterHighway(GameMode.CAREER, 1, true);
+		enterMission(GameMode.CAREER, 1, true);
 		GameData.healthBags = 20;
 		startDriving();
 
@@ -239,7 +222,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void TheFullCollectorLetsTheGunFireAtZombies()
 	{
-		enterHighway(GameMode.CAREER, 1, true);
+		enterMission(GameMode.CAREER, 1, true);
 		GameData.healthBags = 20;
 		startDriving();
 		H_Collector collector = MonoInstance<H_Collector>.instance;
@@ -266,7 +249,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void NitroSpeedsUpAndAnEmptyTankIsFilledForMoney()
 	{
-		enterHighway(GameMode.CAREER, 1, true);
+		enterMission(GameMode.CAREER, 1, true);
 		GameData.money = 3000;
 		startDriving();
 		int charges = car.currentSpeedUp;
@@ -321,7 +304,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void AHealthBagRepairsTheCarAndWithoutOneTheItemStoreOpens()
 	{
-		enterHighway(GameMode.CAREER, 1, true, () => GameData.healthBags = 1);
+		enterMission(GameMode.CAREER, 1, true, () => GameData.healthBags = 1);
 		startDriving();
 		Assert.Equal("x1", UIText("txtHealthBagNum"));
 
@@ -346,7 +329,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void ABonusCrateOnTheRoadIsSmashedForABonus()
 	{
-		enterHighway(GameMode.CAREER, 1, true);
+		enterMission(GameMode.CAREER, 1, true);
 		GameData.healthBags = 20;
 		startDriving();
 		H_BonusBox box = taximeter.bounsBox;
@@ -388,7 +371,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void ALostRunOffersSaveMeThenTheFailedScreenWithContinue()
 	{
-		enterHighway(GameMode.CAREER, 1, true);
+		enterMission(GameMode.CAREER, 1, true);
 		GameData.money = 5000;
 		startDriving();
 		GameHost.wait(2);
@@ -435,7 +418,7 @@ public class HighwayTests : GameTest
 	[Fact]
 	public void EndlessHighwayGoesThroughStagesAndSavesTheBestDistance()
 	{
-		enterHighway(GameMode.ENDLESS_H, 10, true, () => { GameData.endless_H_max_distance = 500; GameData.healthBags = 50; });
+		enterMission(GameMode.ENDLESS_H, 10, true, () => { GameData.endless_H_max_distance = 500; GameData.healthBags = 50; });
 		startDriving();
 		Assert.True(game.isEndless);
 		Assert.False(H_UIPlaying.instance.uiGetter.ojCareerProgress.activeSelf);

@@ -43,6 +43,22 @@ public abstract class GameTest : IDisposable
 			Directory.Delete(dataPath, true);
 	}
 
+	// A player who has reached `mission` (of the given mode) goes through the loading scene to the mission's scene.
+	protected static void enterMission(GameMode mode, int mission, bool isReturningPlayer, Action setSavedData = null)
+	{
+		GameHost.start();
+		UnityEngine.Random.InitState(7);
+		GameController.gameMode = mode;
+		GameController.setCareerLevel(mission);
+		GameData.unlockedMission = mission;
+		for (int i = 0; i < GameData.tutorialCompleteList.Length; i++)
+			GameData.tutorialCompleteList[i] = isReturningPlayer;
+		if (setSavedData != null)
+			setSavedData();
+		EngineHost.LoadScene(3);
+		GameHost.wait(1);
+	}
+
 	// What a new start of the game does with the saved data: GameData reads it all again.
 	protected static void reloadSavedData()
 	{
