@@ -14,8 +14,6 @@
 //   EngineHost.Errors                        exceptions thrown by game code called from the engine (also printed, as Unity logs them).
 //   EngineHost.Log                           where Debug output goes (Console.Out by default; null silences it).
 //   EngineHost.ResourcesPath                 folder Resources.Load reads (default: "Resources" beside the running assembly).
-//   EngineHost.OpenedUrls                    addresses passed to Application.OpenURL.
-//   EngineHost.Broadcast(method, value)      calls a method (e.g. OnApplicationPause) on every MonoBehaviour of the active scene objects.
 // Input for the next frame is set through InputHost (Input.cs): KeyDown/KeyUp/TapKey, MouseDown/MouseUp/ClickMouse, mousePosition,
 // SetTouches, SetAxis, acceleration. Touches and axes last one frame.
 using System;
@@ -30,7 +28,6 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<int, Action> loaders = new Dictionary<int, Action>();
 		public static readonly List<Exception> Errors = new List<Exception>();
-		public static readonly List<string> OpenedUrls = new List<string>();
 		public static TextWriter Log = Console.Out;
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 
@@ -42,12 +39,6 @@ namespace UnityEngine
 		}
 
 		public static void LoadScene(int index) { Engine.LoadNow(index); }
-
-		public static void Broadcast(string methodName, object value = null)
-		{
-			foreach (MonoBehaviour mb in Engine.behaviours.ToArray())
-				if (!mb.destroyed && mb.go.activeInHierarchy) Engine.Call(mb, methodName, value == null ? null : new object[] { value });
-		}
 
 		public static void Reset()
 		{
@@ -69,7 +60,6 @@ namespace UnityEngine
 			Resources.cache.Clear();
 			PlayerPrefs.Reload();
 			Errors.Clear();
-			OpenedUrls.Clear();
 		}
 
 		public static void Step(float deltaTime)
@@ -522,7 +512,6 @@ namespace UnityEngine
 				catch (Exception ex) { Report(ex); }
 			}
 			else Debug.LogError("Level " + index + " couldn't be loaded because it has not been registered.");
-			EngineHost.Broadcast("OnLevelWasLoaded", index);
 		}
 
 		internal static void Cleanup()

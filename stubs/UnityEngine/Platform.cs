@@ -52,7 +52,6 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
 		public static AsyncOperation LoadLevelAsync(int index) { LoadLevel(index); return new AsyncOperation(); }
 		public static void Quit() { quitRequested = true; }
-		public static void OpenURL(string url) { EngineHost.OpenedUrls.Add(url); }
 	}
 
 	public sealed class Time
