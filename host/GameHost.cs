@@ -166,6 +166,11 @@ public static class GameHost
 
 	public static string drag(string name, float dx, float dy)
 	{
+		if (name == "screen")
+		{
+			swipe(dx, dy);
+			return null;
+		}
 		GameObject go = find(name);
 		if (go == null)
 			return "no active " + name;
@@ -201,6 +206,22 @@ public static class GameHost
 				sb.Append("  [").Append(go.name).Append("]\n");
 		}
 		return sb.ToString().TrimEnd();
+	}
+
+	// A finger from the middle of the screen, moved by (dx, dy) at 20 pixels a frame, then lifted with the action's frame.
+	private static void swipe(float dx, float dy)
+	{
+		int steps = Mathf.Max(1, Mathf.CeilToInt(new Vector2(dx, dy).magnitude / 20));
+		Vector2 start = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+		Vector2 step = new Vector2(dx, dy) / steps;
+		InputHost.SetTouches(new Touch(0, start, TouchPhase.Began));
+		frame();
+		for (int i = 1; i <= steps; i++)
+		{
+			InputHost.SetTouches(new Touch(0, start + step * i, TouchPhase.Moved, step));
+			frame();
+		}
+		InputHost.SetTouches(new Touch(0, start + step * steps, TouchPhase.Ended));
 	}
 
 	private static void pointAt(MyButton button)

@@ -4,7 +4,7 @@ public class TutorialController : MonoInstance<TutorialController>
 {
 	private const float WAIT_TIME = 3f;				//how long a NOTHING_BUT_WAIT hint stays
 	private const float DOUBLE_TAP_TIME = 0.4f;
-	private const float TURN_AROUND_ANGLE = 60f;
+	private const float TURN_AROUND_ANGLE = 30f;		//within the ±45° a one-direction mission lets the camera turn
 	private const float CAR_DAMAGE_HINT_FACTOR = 0.5f;
 
 	public string prefabName = "UI/Tutorial";

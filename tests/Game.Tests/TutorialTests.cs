@@ -26,6 +26,14 @@ public class TutorialTests : GameTest
 		Assert.Equal("", GameHost.act("click btPlay"));
 		GameHost.wait(1);
 		Assert.True(GameData.tutorialCompleteList[(int)TutorialType.G_PRESS_TO_START]);
+
+		// the camera starts looking back; a swipe turns it around
+		Assert.Contains("Swipe", GameHost.look());
+		float yaw = Camera.main.transform.eulerAngles.y;
+		Assert.Equal("", GameHost.act("drag screen 600 0"));
+		GameHost.wait(1);
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(yaw, Camera.main.transform.eulerAngles.y)) >= 30);
+		Assert.True(GameData.tutorialCompleteList[(int)TutorialType.G_SWIPE_TURN_AROUND]);
 		Assert.Empty(EngineHost.Errors);
 
 		// a new start of the game reads the finished steps from the saves
