@@ -374,7 +374,8 @@ public class TutorialController : MonoInstance<TutorialController>
 	{
 		if (!isTutorialCompleted(TutorialType.G_HINT_BLOOD)) {
 			startTutorial(TutorialType.G_HINT_BLOOD);
-		} else if (healthFactor < CAR_DAMAGE_HINT_FACTOR) {
+		} else if (healthFactor < CAR_DAMAGE_HINT_FACTOR && GameController.isHandLandItemUnlocked()) {
+			//the health bag shows with the other items
 			startTutorial(TutorialType.G_USE_ADD_HEALTH);
 		}
 	}
