@@ -9,7 +9,9 @@ public static class MenuScene
 		GameHost.createUISwitcher();
 
 		placeScreen<UIMainMenu>("UI/MainMenu");
-		placeScreen<UIChapter>("UI/Chapter");
+		UIChapter chapter = placeScreen<UIChapter>("UI/Chapter");
+		// the scene wires the view's video button to its screen
+		EventDelegate.Add(chapter.uiGetter.transform.Find("btWatchVideo").GetComponent<UIButton>().onClick, chapter.WatchVideo);
 		placeScreen<UIGameMode>("UI/GameMode");
 		UISetting setting = placeScreen<UISetting>("UI/Setting");
 		setting.showState = UISetting.ShowState.MENU_SETTING;

@@ -61,6 +61,12 @@ public class AudioController : MonoInstance<AudioController>
 		if (isMusic(type)) {
 			if (hasMusic && currentMusic != type) {
 				audioSources[(int)currentMusic].Stop();
+				//the loop sounds of the scene left end with its music
+				for (int i = 0; i < audioSources.Length; i++) {
+					if (isLoopSound((AudioType)i)) {
+						audioSources[i].Stop();
+					}
+				}
 			}
 			currentMusic = type;
 			hasMusic = true;
@@ -70,10 +76,10 @@ public class AudioController : MonoInstance<AudioController>
 				source.Play();
 			}
 		} else {
+			source.volume = GameData.getNormalizeSoundVolum();
 			if (source.loop && source.isPlaying) {
 				return;
 			}
-			source.volume = GameData.getNormalizeSoundVolum();
 			source.mute = !GameData.isSoundOn;
 			source.Play();
 		}

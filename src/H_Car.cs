@@ -101,9 +101,12 @@ public class H_Car : MonoInstance<H_Car>
             int[] levels = MathHelper.get2DArrayLine<int>(GameController.carLevelList, GameController.carType);
             CarProperty cp = PropertyData.getAllCarProperty(GameController.carType, levels);
 
-            property_health = cp.health;
+            property_health = cp.health + cp.H_health;
             property_damage = cp.H_damage;
             property_speedUpAmounts = cp.speedUpAmounts;
+            //a heavier car takes less from a crash
+            middleCollideDamage -= cp.H_weight;
+            sideCollideDamage -= cp.H_weight;
         }
 
         healthFlag = property_health;

@@ -33,7 +33,8 @@ public class HandGrenadeSetter : MonoBehaviour {
 			CollideObject co = colliders [i].GetComponent<CollideObject> ();
 			
 			if (co != null) {
-				co.dieType = ZombieDieType.HAND_GREADE;
+				for (CollideObject c = co; c != null; c = c.parent)
+					c.dieType = ZombieDieType.HAND_GREADE;
 				
 				
 				co.onExplosion (co.transform.position - center, damage * Rocket.calcDamageFacotr (center, co, damageRange));

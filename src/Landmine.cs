@@ -9,7 +9,8 @@ public class Landmine : AccessedSceneObject
 {
 	protected override void onInternalKillOther (CollideObject co)
 	{
-		co.dieType = ZombieDieType.LAND_MINE;
+		for (CollideObject c = co; c != null; c = c.parent)
+			c.dieType = ZombieDieType.LAND_MINE;
 	}
 	public override void onShoot (Vector3 point, float damage)
 	{

@@ -356,6 +356,7 @@ public class Platform : MonoBehaviour {
         if (bt == UISureDialog.instance.uiGetter.btCancel)
         {
             MonoInstance<UISwitcher>.instance.backToLastUI();
+            UISureDialog.instance.DestoryShowDialog(UIbuttonClick);
         }
         else if (bt == UISureDialog.instance.uiGetter.btOk)
         {

@@ -234,7 +234,9 @@ public class TutorialController : MonoInstance<TutorialController>
 			if (currentTutorial == TutorialType.CARPORT_PLAY 
 				&& Application.loadedLevel == (int)ApplicationScene.MIDDLE + 1) {
 				completeTutorial(currentTutorial);
-			} else if (ojView.active) {
+			} else {
+				//left before its operation: it starts again when its scene asks for it
+				currentTutorial = TutorialType.NULL_END;
 				ojView.SetActiveRecursively(false);
 			}
 			return;
@@ -352,7 +354,10 @@ public class TutorialController : MonoInstance<TutorialController>
 	public void onGunnerBonusZombieDie(Transform zombie)
 	{
 		completeTutorial(TutorialType.G_HINT_BONUS_ZOMBIE);
-		startTutorial(TutorialType.G_HINT_ITEM);
+		if (GameController.isHandLandItemUnlocked()) {
+			//the item steps point at the item pack
+			startTutorial(TutorialType.G_HINT_ITEM);
+		}
 	}
 
 	public void onSetHandGrenade()

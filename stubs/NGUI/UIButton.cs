@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UIButton: enabling goes through the object's collider; the sprite follows the state.
+// Stand-in for NGUI's UIButton: enabling goes through the object's collider; the sprite follows the state; a click runs onClick.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButton : UIButtonColor
@@ -6,11 +7,17 @@ public class UIButton : UIButtonColor
 	public string hoverSprite;
 	public string pressedSprite;
 	public string disabledSprite;
+	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	string mNormalSprite;
 	bool mInitDone;
 
 	UISprite sprite { get { return GetComponent<UISprite>(); } }
+
+	void OnClick()
+	{
+		if (isEnabled) EventDelegate.Execute(onClick);
+	}
 
 	void OnInit()
 	{

@@ -229,6 +229,7 @@ public class GunnerTests : GameTest
 		Assert.True(HandGrenadeSetter.instance.target.gameObject.activeSelf);
 		Assert.Equal("", GameHost.act("release btHandGrenade"));
 		Assert.True(zombie.healthFlag < 100);
+		Assert.Equal(ZombieDieType.HAND_GREADE, zombie.dieType);
 		Assert.Equal(0, GameData.handGrenades);
 		Assert.Equal("+", GameHost.find("txtHandGrenadeNum").GetComponent<UILabel>().text);
 		// with none left, the button opens the item store
@@ -275,6 +276,7 @@ public class GunnerTests : GameTest
 			GameHost.frame();
 		Assert.False(mine.gameObject.activeSelf);
 		Assert.True(zombie.healthFlag < 100);
+		Assert.Equal(ZombieDieType.LAND_MINE, zombie.dieType);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -463,10 +465,7 @@ public class GunnerTests : GameTest
 		// quit goes to the menu
 		enterMission(GameMode.CAREER, 3, true);
 		play();
-		Assert.Equal("", GameHost.act("click btPause"));
-		GameHost.wait(0.5f);
-		Assert.Equal("", GameHost.act("click btQuit"));
-		GameHost.wait(2);
+		quitFromPause();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Empty(EngineHost.Errors);
 	}

@@ -138,6 +138,20 @@ public class HighwayTests : GameTest
 		Assert.True(game.moneyAdd >= GameController.missionBonusList[1]);
 		Assert.Equal(money + game.moneyAdd, GameData.money);
 		Assert.Empty(EngineHost.Errors);
+
+		// the engine faded out on arrival; the retry through the carport drives off with it at the sound volume again,
+		// and quitting to the menu stops it
+		AudioSource engine = AudioController.instance.audioCarEngine;
+		Assert.Equal(0f, engine.volume);
+		Assert.Equal("", GameHost.act("click btRetry"));
+		GameHost.wait(3);
+		Assert.Equal("", GameHost.act("click btPlay"));
+		GameHost.wait(3);
+		Assert.Equal(GameData.getNormalizeSoundVolum(), engine.volume);
+		quitFromPause();
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.False(engine.isPlaying);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	static string UIText(string name)
@@ -150,12 +164,15 @@ public class HighwayTests : GameTest
 	{
 		enterMission(GameMode.CAREER, 1, true);
 		startDriving();
+		// the car's highway health bonus adds to its health, its weight bonus takes from a crash's damage (25 head-on, 10 on the side)
+		CarProperty property = PropertyData.getCarProperty(GameController.carType, 0);
+		Assert.Equal(property.health + property.H_health, car.property_health);
 		float health = car.healthFlag;
 
 		placeBlock(0, 20);
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateCollision.getInstance()), 2));
 		Assert.Equal(0f, H_Car.speed);
-		Assert.Equal(health - car.middleCollideDamage, car.healthFlag);
+		Assert.Equal(health - (25 - property.H_weight), car.healthFlag);
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateNormal.getInstance()), 2));
 		GameHost.wait(2);
 
@@ -164,7 +181,7 @@ public class HighwayTests : GameTest
 		placeBlock(car.carRoot.position.x + 1.9f, 20);
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateRaiseUp.getInstance()), 2));
 		Assert.False(car.isLeftRaise);
-		Assert.Equal(health - car.sideCollideDamage, car.healthFlag);
+		Assert.Equal(health - (10 - property.H_weight), car.healthFlag);
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateRaiseDown.getInstance()), 3));
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateNormal.getInstance()), 5));
 		Assert.False(car.hasDie);

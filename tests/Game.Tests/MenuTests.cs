@@ -128,6 +128,15 @@ public class MenuTests : GameTest
 		Assert.Equal("icon_map_lock", items[4].btMission.GetComponent<UIButton>().normalSprite);
 		Assert.True(items[3].currentmission.enabled);
 
+		// the video button asks the ads for a rewarded video; none is available, so no money is added
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		EngineHost.Log = log;
+		string clicked = GameHost.act("click btWatchVideo");
+		EngineHost.Log = Console.Out;
+		Assert.Equal("", clicked);
+		Assert.Contains("CytarenSdk: rewarded video not available", log.ToString());
+		Assert.Equal(3000, GameData.money);
+
 		// a locked mission does nothing
 		click(items[4].btMission);
 		Assert.Same(UIChapter.instance, current);
@@ -431,6 +440,18 @@ public class MenuTests : GameTest
 		GameHost.wait(1);
 		Assert.Same(UIMainMenu.instance, current);
 		Assert.False(EngineHost.QuitRequested);
+
+		// the question's OK is gone from the dialog: resetting the progress stays in the game
+		act("click btSetting");
+		GameHost.wait(1);
+		act("click btResetData");
+		GameHost.wait(1);
+		act("click btOk");
+		GameHost.wait(1);
+		Assert.False(EngineHost.QuitRequested);
+		Assert.Same(UISetting.instance, current);
+		act("key Escape");
+		GameHost.wait(1);
 
 		act("key Escape");
 		GameHost.wait(1);

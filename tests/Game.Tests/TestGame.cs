@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 public abstract class GameTest : IDisposable
 {
@@ -57,6 +58,15 @@ public abstract class GameTest : IDisposable
 			setSavedData();
 		EngineHost.LoadScene(3);
 		GameHost.wait(1);
+	}
+
+	// The player pauses the mission and quits it for the menu.
+	protected static void quitFromPause()
+	{
+		Assert.Equal("", GameHost.act("click btPause"));
+		GameHost.wait(0.5f);
+		Assert.Equal("", GameHost.act("click btQuit"));
+		GameHost.wait(2);
 	}
 
 	// What a new start of the game does with the saved data: GameData reads it all again.
