@@ -115,9 +115,11 @@ public static class GameHost
 			case "release": error = press(arg(words, 1), false); break;
 			case "drag": error = drag(arg(words, 1), number(words, 2), number(words, 3)); break;
 			case "key": error = key(arg(words, 1)); break;
+			case "home": EngineHost.LeaveGame(); frame(); EngineHost.ReturnToGame(); break;
+			case "tap": InputHost.mousePosition = new Vector3(number(words, 1), number(words, 2), 0); tap(); break;
 			case "wait": wait(number(words, 1)); return "";
 			case "look": return look();
-			case "quit": Application.Quit(); return "";
+			case "quit": Application.Quit(); break;
 			default: return "unknown action: " + words[0];
 		}
 		if (error != null)
@@ -135,9 +137,7 @@ public static class GameHost
 		if (button != null)
 		{
 			pointAt(button);
-			InputHost.MouseDown(0);
-			frame();
-			InputHost.MouseUp(0);
+			tap();
 			return null;
 		}
 		if (go.collider != null && !go.collider.enabled)
@@ -222,6 +222,14 @@ public static class GameHost
 			frame();
 		}
 		InputHost.SetTouches(new Touch(0, start + step * steps, TouchPhase.Ended));
+	}
+
+	// A finger down for one frame at the pointer's place, lifted with the action's frame.
+	private static void tap()
+	{
+		InputHost.MouseDown(0);
+		frame();
+		InputHost.MouseUp(0);
 	}
 
 	private static void pointAt(MyButton button)

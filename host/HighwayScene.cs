@@ -21,6 +21,7 @@ public static class HighwayScene
 		UIPause pause = GameHost.createScreen<UIPause>("UI/Pause");
 		pause.isDialog = true;
 		UISetting setting = GameHost.createScreen<UISetting>("UI/Setting");
+		setting.isDialog = true;
 		UIGameComplete complete = GameHost.createScreen<UIGameComplete>("UI/GameComplete");
 		UIGameFailed failed = GameHost.createScreen<UIGameFailed>("UI/GameFailed");
 		UIItemStoreDialog itemStore = GameHost.createScreen<UIItemStoreDialog>("UI/ItemStoreDialog");

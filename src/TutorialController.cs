@@ -252,7 +252,8 @@ public class TutorialController : MonoInstance<TutorialController>
 			}
 			break;
 		case TutorialOperationType.DOUBLE_TAP_SCEEN:
-			if (Input.GetMouseButtonDown(0)) {
+			if (Input.GetMouseButtonDown(0) 
+				&& MonoInstance<H_GameStateController>.instance.isInDoubleTapRect(Input.mousePosition)) {
 				if (lastTapTime >= 0 && Time.realtimeSinceStartup - lastTapTime < DOUBLE_TAP_TIME) {
 					completeTutorial(currentTutorial);
 				} else {

@@ -6,7 +6,10 @@
 //   EngineHost.Step(deltaTime)               one frame: Time advances (deltaTime = step * timeScale); Start for new components;
 //                                            FixedUpdate (once a frame, while deltaTime > 0) and trigger/collision messages; Update;
 //                                            due Invokes and coroutines; animations advance; LateUpdate; WaitForEndOfFrame coroutines;
-//                                            one-frame input cleared; end of frame: Destroy queue, then a pending LoadLevel.
+//                                            one-frame input cleared; end of frame: Destroy queue, then a pending LoadLevel, then a
+//                                            requested quit (OnApplicationQuit to the live objects, then every object destroyed).
+//   EngineHost.LeaveGame() / ReturnToGame()   the player leaves the game (home key) / comes back: OnApplicationFocus(false) and
+//                                            OnApplicationPause(true) / OnApplicationPause(false) and OnApplicationFocus(true) to the live objects.
 //   EngineHost.Reset()                       destroys every object (scene and kept ones), keeps registered loaders; resets Time, Input,
 //                                            Screen (960x640, dpi 160), pending load, quit flag, Errors, Resources cache; reloads PlayerPrefs.
 //   EngineHost.SceneObjects                  live scene objects (roots and children; not Resources templates).
@@ -40,10 +43,12 @@ namespace UnityEngine
 
 		public static void LoadScene(int index) { Engine.LoadNow(index); }
 
+		public static void LeaveGame() { Engine.Broadcast("OnApplicationFocus", false); Engine.Broadcast("OnApplicationPause", true); }
+		public static void ReturnToGame() { Engine.Broadcast("OnApplicationPause", false); Engine.Broadcast("OnApplicationFocus", true); }
+
 		public static void Reset()
 		{
-			foreach (GameObject go in Engine.objects.ToArray())
-				if (!go.destroyed && (object)go.transform.par == null) Engine.DestroyNow(go);
+			Engine.DestroyAll();
 			Engine.objects.Clear();
 			Engine.behaviours.Clear();
 			Engine.coroutines.Clear();
@@ -88,6 +93,11 @@ namespace UnityEngine
 				Engine.pendingLevel = -1;
 				Engine.LoadNow(level);
 				Engine.ProcessDestroyQueue();
+			}
+			if (Application.quitRequested)
+			{
+				Engine.Broadcast("OnApplicationQuit", null);
+				Engine.DestroyAll();
 			}
 			Engine.Cleanup();
 		}
@@ -300,6 +310,13 @@ namespace UnityEngine
 			return found;
 		}
 
+		// a message sent to every live object, as the engine sends the application's events
+		internal static void Broadcast(string name, object value)
+		{
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (!mb.destroyed && mb.go.activeInHierarchy) Call(mb, name, new object[] { value });
+		}
+
 		// ---- frame phases
 		internal static void RunStarts()
 		{
@@ -429,6 +446,12 @@ namespace UnityEngine
 				destroyQueue.RemoveAll(d => Time.time >= d.Value);
 				foreach (var d in due) DestroyNow(d.Key);
 			}
+		}
+
+		internal static void DestroyAll()
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (!go.destroyed && (object)go.transform.par == null) DestroyNow(go);
 		}
 
 		internal static void DestroyNow(Object o)

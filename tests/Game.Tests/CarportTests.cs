@@ -226,6 +226,13 @@ public class CarportTests : GameTest
 		Assert.Equal("btn_upgrade_max", bt.GetComponent<UISprite>().spriteName);
 		Assert.Same(P_UIUpgrade.instance, current);
 		Assert.Empty(EngineHost.Errors);
+
+		// the player closes the game; a new start shows what was bought
+		act("quit");
+		reloadSavedData();
+		enterCarport();
+		Assert.Contains("txtCoins: 11000", GameHost.look());
+		Assert.Equal(5, GameData.carLevelList[0, 0]);
 	}
 
 	[Fact]

@@ -327,6 +327,57 @@ public class HighwayTests : GameTest
 	}
 
 	[Fact]
+	public void TheHomeKeyPausesTheRun()
+	{
+		enterMission(GameMode.CAREER, 1, true);
+		startDriving();
+		Assert.Equal("", GameHost.act("home"));
+		GameHost.wait(0.5f);
+		Assert.Equal("UIPause", currentUI());
+		Assert.True(game.stateMachine.isInState(H_GameStatePause.getInstance()));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ThePauseOptionsChooseTiltSteering()
+	{
+		enterMission(GameMode.CAREER, 1, true);
+		startDriving();
+		Assert.Equal("", GameHost.act("click btPause"));
+		GameHost.wait(0.5f);
+		Assert.Equal("", GameHost.act("click btOption"));
+		GameHost.wait(0.5f);
+		Assert.Equal("UISetting", currentUI());
+		Assert.DoesNotContain("[btResetData]", GameHost.look());
+		Assert.False(UISetting.instance.uiGetter.silderSensitivity.activeInHierarchy);
+		Assert.Equal("", GameHost.act("click btCtrlGravity"));
+		Assert.Equal("btn_ctrl_gravity_on", UISetting.instance.uiGetter.btCtrlGravity.GetComponent<UISprite>().spriteName);
+		Assert.Equal("", GameHost.act("click btExit"));
+		GameHost.wait(0.5f);
+		Assert.Equal("UIPause", currentUI());
+		Assert.Equal(0, RenreNia.PlayerPrefs1.GetInt("is_highway_button_ctrl", -1));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ADoubleTapOutsideTheButtonCornersEndsTheFireStep()
+	{
+		enterMission(GameMode.CAREER, 1, true, () => GameData.tutorialCompleteList[(int)TutorialType.H_HINT_FIRE] = false);
+		startDriving();
+		MonoInstance<H_Collector>.instance.addProgress(1);
+		GameHost.wait(1);
+		Assert.Contains("double tap the screen", GameHost.look());
+		GameHost.act("tap 20 20");
+		GameHost.act("tap 20 20");
+		Assert.False(GameData.tutorialCompleteList[(int)TutorialType.H_HINT_FIRE]);
+		Assert.Equal("", GameHost.act("tap 480 320"));
+		Assert.Equal("", GameHost.act("tap 480 320"));
+		Assert.True(GameData.tutorialCompleteList[(int)TutorialType.H_HINT_FIRE]);
+		Assert.DoesNotContain("double tap the screen", GameHost.look());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void ABonusCrateOnTheRoadIsSmashedForABonus()
 	{
 		enterMission(GameMode.CAREER, 1, true);

@@ -279,24 +279,9 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void SettingsInTheGameScenesShowSensitivityOrControlMode()
+	public void GunnerSettingsShowTheSensitivity()
 	{
 		bootToMainMenu();
-		UISetting.instance.showState = UISetting.ShowState.HIGHWAY_SETTING;
-		GameData.isHighwayButtonCtrl = false;
-		act("click btSetting");
-		GameHost.wait(1);
-		string screen = GameHost.look();
-		Assert.DoesNotContain("[btResetData]", screen);
-		Assert.False(UISetting.instance.uiGetter.silderSensitivity.activeInHierarchy);
-		act("click btCtrlButton");
-		Assert.True(GameData.isHighwayButtonCtrl);
-		Assert.Equal("btn_ctrl_button_on", UISetting.instance.uiGetter.btCtrlButton.GetComponent<UISprite>().spriteName);
-		act("click btCtrlGravity");
-		Assert.False(GameData.isHighwayButtonCtrl);
-		act("click btExit");
-		GameHost.wait(1);
-
 		UISetting.instance.showState = UISetting.ShowState.GUNNER_SETTING;
 		act("click btSetting");
 		GameHost.wait(1);

@@ -18,11 +18,6 @@ public abstract class GameTest : IDisposable
 	{
 		dataPath = Path.Combine(Path.GetTempPath(), "game_test_" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-		for (int i = 0; i < gameDataFields.Length; i++)
-		{
-			Array start = gameDataAtStart[i] as Array;
-			gameDataFields[i].SetValue(null, start == null ? gameDataAtStart[i] : start.Clone());
-		}
 		Time.timeScale = 1;
 		EngineHost.Reset();
 		PlayerPrefs.DeleteAll();
@@ -59,9 +54,14 @@ public abstract class GameTest : IDisposable
 		GameHost.wait(1);
 	}
 
-	// What a new start of the game does with the saved data: GameData reads it all again.
+	// What a new start of the game does with the saved data: GameData starts from its values at the program's start and reads it all again.
 	protected static void reloadSavedData()
 	{
+		for (int i = 0; i < gameDataFields.Length; i++)
+		{
+			Array start = gameDataAtStart[i] as Array;
+			gameDataFields[i].SetValue(null, start == null ? gameDataAtStart[i] : start.Clone());
+		}
 		typeof(GameData).GetField("isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		GameData.init();
 	}
