@@ -45,11 +45,15 @@ public static class GameHost
 		return go;
 	}
 
-	// The UISwitcher of a scene, with the black-curtain and door animations under the curtain camera's object.
+	// The UISwitcher of a scene, with its UI camera (the first, so that GetUICamera finds it) and the black-curtain and door
+	// animations under the curtain camera's object.
 	public static UISwitcher createUISwitcher()
 	{
 		GameObject go = createObject("UISwitcher");
 		UISwitcher switcher = go.AddComponent<UISwitcher>();
+		GameObject uiCamera = createObject("UICamera", go.transform);
+		uiCamera.AddComponent<Camera>().orthographic = true;
+		uiCamera.SetActive(true);
 		GameObject curtainRoot = createObject("curtainRoot", go.transform);
 		GameObject curtainCamera = createObject("cameraCurtain", curtainRoot.transform);
 		switcher.cameraCurtain = curtainCamera.AddComponent<Camera>();
@@ -84,14 +88,22 @@ public static class GameHost
 			frame();
 	}
 
-	// The newest active object of that name, or at the end of that path of names (e.g. items3/btMission).
+	// The newest active object of that name, or at the end of that path of names (e.g. items3/btMission), on the top screen
+	// (the shown screen or dialog) where one is there.
 	public static GameObject find(string name)
 	{
 		GameObject found = null;
 		foreach (GameObject go in EngineHost.SceneObjects)
-			if (go.activeInHierarchy && (go.name == name || (name.Contains("/") && path(go).EndsWith("/" + name))))
+			if (go.activeInHierarchy && (go.name == name || (name.Contains("/") && path(go).EndsWith("/" + name)))
+				&& (found == null || onTopScreen(go) || !onTopScreen(found)))
 				found = go;
 		return found;
+	}
+
+	private static bool onTopScreen(GameObject go)
+	{
+		UIBase top = UISwitcher.instance == null ? null : UISwitcher.instance.getCurrentUI(true);
+		return top != null && go.transform.IsChildOf(top.transform);
 	}
 
 	private static string path(GameObject go)
@@ -115,6 +127,7 @@ public static class GameHost
 			case "release": error = press(arg(words, 1), false); break;
 			case "drag": error = drag(arg(words, 1), number(words, 2), number(words, 3)); break;
 			case "key": error = key(arg(words, 1)); break;
+			case "tilt": InputHost.acceleration = new Vector3(number(words, 1), number(words, 2), number(words, 3)); break;
 			case "wait": wait(number(words, 1)); return "";
 			case "look": return look();
 			case "quit": Application.Quit(); return "";
@@ -128,9 +141,10 @@ public static class GameHost
 
 	public static string click(string name)
 	{
-		GameObject go = find(name);
-		if (go == null)
-			return "no active " + name;
+		GameObject go;
+		string error = reach(name, out go);
+		if (error != null)
+			return error;
 		MyButton button = go.GetComponent<MyButton>();
 		if (button != null)
 		{
@@ -140,8 +154,6 @@ public static class GameHost
 			InputHost.MouseUp(0);
 			return null;
 		}
-		if (go.collider != null && !go.collider.enabled)
-			return name + " is disabled";
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -150,9 +162,10 @@ public static class GameHost
 
 	public static string press(string name, bool isPressed)
 	{
-		GameObject go = find(name);
-		if (go == null)
-			return "no active " + name;
+		GameObject go;
+		string error = reach(name, out go);
+		if (error != null)
+			return error;
 		MyButton button = go.GetComponent<MyButton>();
 		if (button != null)
 		{
@@ -174,7 +187,28 @@ public static class GameHost
 		GameObject go = find(name);
 		if (go == null)
 			return "no active " + name;
-		go.SendMessage("OnDrag", new Vector2(dx, dy), SendMessageOptions.DontRequireReceiver);
+		// the finger goes down on the widget and the pointer moves with it, 20 pixels a frame; the action's frame is the last
+		int steps = Mathf.Max(1, Mathf.CeilToInt(new Vector2(dx, dy).magnitude / 20));
+		Vector3 step = new Vector3(dx, dy, 0) / steps;
+		InputHost.mousePosition = UISwitcher.instance.GetUICamera().WorldToScreenPoint(go.transform.position);
+		for (int i = 0; i < steps; i++)
+		{
+			if (i > 0)
+				frame();
+			InputHost.mousePosition += step;
+			go.SendMessage("OnDrag", new Vector2(step.x, step.y), SendMessageOptions.DontRequireReceiver);
+		}
+		return null;
+	}
+
+	// The active object NAME that a touch reaches: not one whose collider is off.
+	private static string reach(string name, out GameObject go)
+	{
+		go = find(name);
+		if (go == null)
+			return "no active " + name;
+		if (go.collider != null && !go.collider.enabled)
+			return name + " is disabled";
 		return null;
 	}
 
@@ -198,10 +232,13 @@ public static class GameHost
 				continue;
 			UILabel label = go.GetComponent<UILabel>();
 			GUIText text = go.GetComponent<GUIText>();
+			UISlider slider = go.GetComponent<UISlider>();
 			if (label != null && label.enabled)
 				sb.Append("  ").Append(go.name).Append(": ").Append(label.text).Append('\n');
 			else if (text != null)
 				sb.Append("  ").Append(go.name).Append(": ").Append(text.text).Append('\n');
+			else if (slider != null)
+				sb.Append("  [").Append(go.name).Append("] ").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
 			else if (go.GetComponent<MyButton>() != null || go.GetComponent<UIEventListener>() != null)
 				sb.Append("  [").Append(go.name).Append("]\n");
 		}

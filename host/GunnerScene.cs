@@ -16,11 +16,7 @@ public static class GunnerScene
 		// first, so that the zombie events of an earlier game are cleared before anything registers
 		component<EventManager>("EventManager");
 
-		UISwitcher switcher = GameHost.createUISwitcher();
-		GameObject uiCameraGo = GameHost.createObject("UICamera", switcher.transform);
-		Camera uiCamera = uiCameraGo.AddComponent<Camera>();
-		uiCamera.orthographic = true;
-		uiCameraGo.SetActive(true);
+		Camera uiCamera = GameHost.createUISwitcher().GetUICamera();
 
 		UIPrepare prepare = GameHost.createScreen<UIPrepare>("UI/Prepare");
 		UIPause pause = GameHost.createScreen<UIPause>("UI/Pause");

@@ -8,10 +8,7 @@ public static class HighwayScene
 {
 	public static void load()
 	{
-		UISwitcher switcher = GameHost.createUISwitcher();
-		GameObject uiCamera = GameHost.createObject("UICamera", switcher.transform);
-		uiCamera.AddComponent<Camera>().orthographic = true;
-		uiCamera.SetActive(true);
+		GameObject uiCamera = GameHost.createUISwitcher().GetUICamera().gameObject;
 
 		// the screens first: the game state and the getters of their views look them up
 		H_UIPlaying playing = GameHost.createScreen<H_UIPlaying>("UI/HighwayPlaying");

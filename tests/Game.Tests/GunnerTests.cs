@@ -45,6 +45,22 @@ public class GunnerTests : GameTest
 		return zombie;
 	}
 
+	// A click that changes the screen: after half a second `screen` is shown.
+	static void clickTo(string name, UIBase screen)
+	{
+		Assert.Equal("", GameHost.act("click " + name));
+		GameHost.wait(0.5f);
+		Assert.Same(screen, currentUI);
+	}
+
+	// The player drags the item button NAME to where `point` is on the screen.
+	static void dragTo(string name, Vector3 point)
+	{
+		Vector3 from = MonoInstance<UISwitcher>.instance.GetUICamera().WorldToScreenPoint(GameHost.find(name).transform.position);
+		Vector3 to = Camera.main.WorldToScreenPoint(point);
+		Assert.Equal("", GameHost.act(FormattableString.Invariant($"drag {name} {to.x - from.x} {to.y - from.y}")));
+	}
+
 	// Turns the camera to the start direction, looking down at a point `distance` ahead at `height`.
 	static void aimAt(float distance, float height)
 	{
@@ -207,6 +223,9 @@ public class GunnerTests : GameTest
 			else
 			{
 				Assert.Equal("", GameHost.act("click btFire"));
+				// the lightning bolts reload with the fire button off
+				if (type == (int)GreatWeaponType.ELECTRICITY)
+					Assert.Equal("btFire is disabled", GameHost.act("press btFire"));
 				GameHost.wait(1);
 			}
 			Assert.True(zombie.healthFlag < 1000, (GreatWeaponType)type + " did no damage");
@@ -223,9 +242,7 @@ public class GunnerTests : GameTest
 		zombie.healthFlag = 100;
 		Assert.Equal("x1", GameHost.find("txtHandGrenadeNum").GetComponent<UILabel>().text);
 		// drag from the button, the marker follows the pointer on the ground, release throws it there
-		InputHost.mousePosition = Camera.main.WorldToScreenPoint(zombie.transform.position + Vector3.right * 0.5f);
-		Assert.Equal("", GameHost.act("drag btHandGrenade 0 20"));
-		GameHost.frame();
+		dragTo("btHandGrenade", zombie.transform.position + Vector3.right * 0.5f);
 		Assert.True(HandGrenadeSetter.instance.target.gameObject.activeSelf);
 		Assert.Equal("", GameHost.act("release btHandGrenade"));
 		Assert.True(zombie.healthFlag < 100);
@@ -246,9 +263,7 @@ public class GunnerTests : GameTest
 		play();
 		Vector3 forward = Quaternion.Euler(0, MonoInstance<CameraController>.instance.starEulerY, 0) * Vector3.forward;
 		// off the roads the marker is red and the mine goes back
-		InputHost.mousePosition = Camera.main.WorldToScreenPoint(forward * 8 + Quaternion.Euler(0, 90, 0) * forward * 9);
-		Assert.Equal("", GameHost.act("drag btLandmine 0 20"));
-		GameHost.frame();
+		dragTo("btLandmine", forward * 8 + Quaternion.Euler(0, 90, 0) * forward * 9);
 		Assert.Equal(Color.red, MonoInstance<LandmineSetter>.instance.matTarget.color);
 		Assert.Equal("", GameHost.act("release btLandmine"));
 		Assert.Equal(1, GameData.landmines);
@@ -256,9 +271,7 @@ public class GunnerTests : GameTest
 
 		// on the road ahead it is green and the mine stays
 		GameHost.wait(0.6f);
-		InputHost.mousePosition = Camera.main.WorldToScreenPoint(forward * 8);
-		Assert.Equal("", GameHost.act("drag btLandmine 0 20"));
-		GameHost.frame();
+		dragTo("btLandmine", forward * 8);
 		Assert.Equal(Color.green, MonoInstance<LandmineSetter>.instance.matTarget.color);
 		Assert.Equal("", GameHost.act("release btLandmine"));
 		Assert.Equal(0, GameData.landmines);
@@ -304,9 +317,11 @@ public class GunnerTests : GameTest
 		Assert.Equal(3000 - price, GameData.money);
 		Assert.Equal(count, GameData.healthBags);
 		Assert.Equal("x" + count, UIPlaying.instance.uiGetter.txtHealthBagNum.text);
-		Assert.Equal("", GameHost.act("click btCancel"));
-		GameHost.wait(0.5f);
-		Assert.Same(UIPlaying.instance, currentUI);
+		// the dearest offer is too dear: Cancel answers the question, then closes the store
+		clickTo("btBuyList2", UISureDialog.instance);
+		clickTo("btCancel", UIItemStoreDialog.instance);
+		Assert.Equal(0, Time.timeScale);
+		clickTo("btCancel", UIPlaying.instance);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("", GameHost.act("click btHealthBag"));
 		Assert.Equal(car.property_health, car.healFlag);
@@ -436,19 +451,11 @@ public class GunnerTests : GameTest
 	{
 		enterMission(GameMode.CAREER, 3, true);
 		play();
-		Assert.Equal("", GameHost.act("click btPause"));
-		GameHost.wait(0.5f);
-		Assert.Same(UIPause.instance, currentUI);
+		clickTo("btPause", UIPause.instance);
 		Assert.Equal(0, Time.timeScale);
-		Assert.Equal("", GameHost.act("click btOption"));
-		GameHost.wait(0.5f);
-		Assert.Same(UISetting.instance, currentUI);
-		Assert.Equal("", GameHost.act("click btExit"));
-		GameHost.wait(0.5f);
-		Assert.Same(UIPause.instance, currentUI);
-		Assert.Equal("", GameHost.act("click btResume"));
-		GameHost.wait(0.5f);
-		Assert.Same(UIPlaying.instance, currentUI);
+		clickTo("btOption", UISetting.instance);
+		clickTo("btExit", UIPause.instance);
+		clickTo("btResume", UIPlaying.instance);
 		Assert.Equal(1, Time.timeScale);
 
 		// back pauses too; restart goes to the carport

@@ -98,6 +98,17 @@ public class HighwayTests : GameTest
 	}
 
 	[Fact]
+	public void WithTiltControlTiltingThePhoneSteers()
+	{
+		enterMission(GameMode.CAREER, 1, true, () => GameData.isHighwayButtonCtrl = false);
+		startDriving();
+		Assert.Equal("", GameHost.act("tilt 0 0.5 0"));
+		GameHost.wait(0.5f);
+		Assert.True(car.carRoot.position.x < -0.5f);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void DistanceGrowsThroughTheSectionsAndArrivingWinsTheMission()
 	{
 		enterMission(GameMode.CAREER, 1, true);

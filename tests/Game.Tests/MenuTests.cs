@@ -247,7 +247,7 @@ public class MenuTests : GameTest
 		Assert.Contains("[btMusic]", screen);
 		Assert.DoesNotContain("[btCtrlGravity]", screen);
 		Assert.False(UISetting.instance.uiGetter.silderSensitivity.activeInHierarchy);
-		Assert.Equal(0.5f, UISetting.instance.uiGetter.sliderMusic.GetComponent<UISlider>().value);
+		Assert.Contains("[sliderMusic] 0.5", screen);
 
 		act("click btMusic");
 		Assert.False(GameData.isMusicOn);
@@ -260,11 +260,12 @@ public class MenuTests : GameTest
 		Assert.False(GameData.isSoundOn);
 
 		// the player drags the sliders
-		UISetting.instance.uiGetter.sliderMusic.GetComponent<UISlider>().value = 0.3f;
-		UISetting.instance.uiGetter.sliderSound.GetComponent<UISlider>().value = 0.8f;
+		act("drag sliderMusic -20 0");
+		act("drag sliderSound 30 0");
 		Assert.Equal(30, GameData.musicVolum);
 		Assert.Equal(80, GameData.soundVolum);
 		Assert.Equal(0.3f, menuMusic.volume);
+		Assert.Contains("[sliderMusic] 0.3", GameHost.look());
 
 		act("click btExit");
 		GameHost.wait(1);
