@@ -225,6 +225,19 @@ public class CarportTests : GameTest
 		Assert.False(bt.collider.enabled);
 		Assert.Equal("btn_upgrade_max", bt.GetComponent<UISprite>().spriteName);
 		Assert.Same(P_UIUpgrade.instance, current);
+
+		// an upgrade changes what the game then plays with: the Machine Gun's Power (its second bar) raises its damage
+		float damage = GameController.getGunProperty(0).damage;
+		act("key Escape");
+		GameHost.wait(1.5f);
+		act("click btUpgradeGun");
+		GameHost.wait(1);
+		P_UIUpgrade.instance.uiGetter.btUpgradeList[1].SendMessage("OnClick");
+		GameHost.wait(1);
+		act("click btOk");
+		GameHost.wait(1);
+		Assert.Equal(1, GameData.gunLevelList[0, 2]);
+		Assert.True(GameController.getGunProperty(0).damage > damage);
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -28,17 +28,24 @@ public class DataFileTests : GameTest
 		}
 
 		Assert.Equal(440f, cars[3, 4].health);
-		Assert.Equal(5f, cars[3, 4].H_weight);
-		Assert.Equal(10f, cars[3, 1].warnigRange);
-		Assert.Equal(2, cars[3, 0].speedUpAmounts);
+		Assert.Equal(7f, cars[3, 4].H_weight);
+		Assert.Equal(14f, cars[3, 1].warnigRange);
+		Assert.Equal(5, cars[3, 0].speedUpAmounts);
 
-		Assert.Equal(1f, guns[4, 5].damage);
-		Assert.Equal(0.2f, guns[4, 5].rate);
+		Assert.Equal(5.5f, guns[4, 5].damage);
+		Assert.Equal(0.11f, guns[4, 5].rate);
 
 		WeaponProperty flame = rockets[(int)GreatWeaponType.FLAME, 5];
-		Assert.Equal(15, flame.amounts);
-		Assert.Equal(8f, flame.attackRange);
+		Assert.Equal(16, flame.amounts);
+		Assert.Equal(10.5f, flame.attackRange);
 		Assert.Equal(2f, rockets[(int)GreatWeaponType.SHOCK_WAVE, 0].controlTime);
+	}
+
+	[Fact]
+	public void LaterGunsHitHarderAndHigherZombiesTakeMoreShots()
+	{
+		Assert.True(GameController.getGunProperty(1).damage > GameController.getGunProperty(0).damage);
+		Assert.True(PropertyData.getZombieProperty((int)ObjectType.ZOMBIE_L3, 0).health > PropertyData.getZombieProperty((int)ObjectType.ZOMBIE_L1, 0).health);
 	}
 
 	[Fact]
@@ -48,7 +55,7 @@ public class DataFileTests : GameTest
 		Assert.Same(ZombieData.getLevelData(count - 1), ZombieData.getLevelData(count));
 		Assert.NotSame(ZombieData.getLevelData(count - 2), ZombieData.getLevelData(count - 1));
 
-		Assert.Equal(new int[] { 11, 5 }, ZombieData.getLevelData(0).levelTaskIndexList);
+		Assert.Equal(new int[] { 11, 3 }, ZombieData.getLevelData(0).levelTaskIndexList);
 		for (int i = 0; i < count; i++)
 		{
 			ZombieLevelData level = ZombieData.getLevelData(i);
@@ -94,11 +101,11 @@ public class DataFileTests : GameTest
 		List<ZombiePropertyGroup>[] groups = DataParser.parseZombie();
 		Assert.Equal(new int[] { 3, 3, 1 }, System.Array.ConvertAll(groups, g => g.Count));
 		ZombieProperty l2 = groups[1][2].getPropertyByLevel(25);
-		Assert.Equal(3, l2.health);
-		Assert.Equal(2f, l2.dps);
+		Assert.Equal(7, l2.health);
+		Assert.Equal(1f, l2.dps);
 		Assert.Equal(new float[] { 0.5f, 0.2f, 0.1f, 0.1f, 0.1f }, l2.bonusProbabilityList);
 		Assert.Equal(new Vector2(2, 5), l2.bonusCountRangeList[4]);
-		Assert.Equal(2, groups[2][0].getPropertyByLevel(5).health);
+		Assert.Equal(8, groups[2][0].getPropertyByLevel(5).health);
 
 		H_ZombiePropertyGroup[] hGroups = DataParser.parseH_Zombie();
 		Assert.Equal(3, hGroups.Length);

@@ -73,8 +73,8 @@ public class GunnerTests : GameTest
 		waitForPrepare();
 		string view = GameHost.look();
 		Assert.Contains("txtTitle: Mission 3", view);
-		Assert.Contains("txtTaskNames0: Zombies killed with Flame- thrower", view);
-		Assert.Contains("txtTaskConditions0: 20", view);
+		Assert.Contains("txtTaskNames0: Zombies killed with machine gun", view);
+		Assert.Contains("txtTaskConditions0: 25", view);
 		Assert.Contains("txtTaskNames1: No Heavy Weapon used", view);
 		Assert.Equal(NightMode.State.DAY, nightState());
 
