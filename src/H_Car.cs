@@ -104,9 +104,9 @@ public class H_Car : MonoInstance<H_Car>
             property_health = cp.health + cp.H_health;
             property_damage = cp.H_damage;
             property_speedUpAmounts = cp.speedUpAmounts;
-            //a heavier car takes less from a crash
-            middleCollideDamage -= cp.H_weight;
-            sideCollideDamage -= cp.H_weight;
+            //a heavier car takes less from a crash: the weight bonus is the share, in hundredths, that it takes off
+            middleCollideDamage *= 1 - cp.H_weight / 100;
+            sideCollideDamage *= 1 - cp.H_weight / 100;
         }
 
         healthFlag = property_health;

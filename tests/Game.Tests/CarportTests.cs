@@ -226,10 +226,15 @@ public class CarportTests : GameTest
 		Assert.Equal("btn_upgrade_max", bt.GetComponent<UISprite>().spriteName);
 		Assert.Same(P_UIUpgrade.instance, current);
 
+		// the player closes the game; a new start shows what was bought
+		act("quit");
+		reloadSavedData();
+		enterCarport();
+		Assert.Contains("txtCoins: 11000", GameHost.look());
+		Assert.Equal(5, GameData.carLevelList[0, 0]);
+
 		// an upgrade changes what the game then plays with: the Machine Gun's Power (its second bar) raises its damage
 		float damage = GameController.getGunProperty(0).damage;
-		act("key Escape");
-		GameHost.wait(1.5f);
 		act("click btUpgradeGun");
 		GameHost.wait(1);
 		P_UIUpgrade.instance.uiGetter.btUpgradeList[1].SendMessage("OnClick");
@@ -239,13 +244,6 @@ public class CarportTests : GameTest
 		Assert.Equal(1, GameData.gunLevelList[0, 2]);
 		Assert.True(GameController.getGunProperty(0).damage > damage);
 		Assert.Empty(EngineHost.Errors);
-
-		// the player closes the game; a new start shows what was bought
-		act("quit");
-		reloadSavedData();
-		enterCarport();
-		Assert.Contains("txtCoins: 11000", GameHost.look());
-		Assert.Equal(5, GameData.carLevelList[0, 0]);
 	}
 
 	[Fact]

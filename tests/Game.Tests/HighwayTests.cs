@@ -175,7 +175,7 @@ public class HighwayTests : GameTest
 	{
 		enterMission(GameMode.CAREER, 1, true);
 		startDriving();
-		// the car's highway health bonus adds to its health, its weight bonus takes from a crash's damage (25 head-on, 10 on the side)
+		// the car's highway health bonus adds to its health, its weight bonus takes its share in hundredths from a crash's damage (25 head-on, 10 on the side)
 		CarProperty property = PropertyData.getCarProperty(GameController.carType, 0);
 		Assert.Equal(property.health + property.H_health, car.property_health);
 		float health = car.healthFlag;
@@ -183,7 +183,7 @@ public class HighwayTests : GameTest
 		placeBlock(0, 20);
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateCollision.getInstance()), 2));
 		Assert.Equal(0f, H_Car.speed);
-		Assert.Equal(health - (25 - property.H_weight), car.healthFlag);
+		Assert.Equal(health - 25 * (1 - property.H_weight / 100), car.healthFlag);
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateNormal.getInstance()), 2));
 		GameHost.wait(2);
 
@@ -192,7 +192,7 @@ public class HighwayTests : GameTest
 		placeBlock(car.carRoot.position.x + 1.9f, 20);
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateRaiseUp.getInstance()), 2));
 		Assert.False(car.isLeftRaise);
-		Assert.Equal(health - (10 - property.H_weight), car.healthFlag);
+		Assert.Equal(health - 10 * (1 - property.H_weight / 100), car.healthFlag);
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateRaiseDown.getInstance()), 3));
 		Assert.True(waitUntil(() => car.stateMachine.isInState(H_CarStateNormal.getInstance()), 5));
 		Assert.False(car.hasDie);
