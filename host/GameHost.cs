@@ -190,7 +190,7 @@ public static class GameHost
 		// the finger goes down on the widget and the pointer moves with it, 20 pixels a frame; the action's frame is the last
 		int steps = Mathf.Max(1, Mathf.CeilToInt(new Vector2(dx, dy).magnitude / 20));
 		Vector3 step = new Vector3(dx, dy, 0) / steps;
-		InputHost.mousePosition = UISwitcher.instance.GetUICamera().WorldToScreenPoint(go.transform.position);
+		InputHost.mousePosition = screenPoint(go);
 		for (int i = 0; i < steps; i++)
 		{
 			if (i > 0)
@@ -199,6 +199,12 @@ public static class GameHost
 			go.SendMessage("OnDrag", new Vector2(step.x, step.y), SendMessageOptions.DontRequireReceiver);
 		}
 		return null;
+	}
+
+	// Where a widget is on the screen: where the scene's UI camera draws it.
+	public static Vector3 screenPoint(GameObject widget)
+	{
+		return UISwitcher.instance.GetUICamera().WorldToScreenPoint(widget.transform.position);
 	}
 
 	// The active object NAME that a touch reaches: not one whose collider is off.

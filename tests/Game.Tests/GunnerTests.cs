@@ -56,7 +56,7 @@ public class GunnerTests : GameTest
 	// The player drags the item button NAME to where `point` is on the screen.
 	static void dragTo(string name, Vector3 point)
 	{
-		Vector3 from = MonoInstance<UISwitcher>.instance.GetUICamera().WorldToScreenPoint(GameHost.find(name).transform.position);
+		Vector3 from = GameHost.screenPoint(GameHost.find(name));
 		Vector3 to = Camera.main.WorldToScreenPoint(point);
 		Assert.Equal("", GameHost.act(FormattableString.Invariant($"drag {name} {to.x - from.x} {to.y - from.y}")));
 	}
