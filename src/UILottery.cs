@@ -39,6 +39,7 @@ public class UILottery : UIBase
 	/// 拖动转盘多远开始转
 	/// </summary>
 	public float dragRotateDistance = 30f;
+	private float dragDistance;
 
 	private State state = State.IDLE;
 	private int prizeIndex;
@@ -139,8 +140,11 @@ public class UILottery : UIBase
 	/// </summary>
 	public void onTableDrag(GameObject bt, Vector2 delta)
 	{
-		if(delta.magnitude >= dragRotateDistance)
-			startRotate();
+		dragDistance += state == State.IDLE ? delta.magnitude : 0;
+		if(dragDistance < dragRotateDistance)
+			return;
+		dragDistance = 0;
+		startRotate();
 	}
 
 	private void startRotate()

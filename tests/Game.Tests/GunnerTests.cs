@@ -385,6 +385,18 @@ public class GunnerTests : GameTest
 		Assert.Equal(lotteries, GameData.remainRotateTableCount);
 		Assert.Equal("", GameHost.act("click btClaim"));
 		Assert.True(GameData.money + GameData.healthBags + GameData.handGrenades + GameData.landmines > riches);
+
+		// dragging the table far enough spins it too; with no spins left a drag does nothing
+		Assert.Equal("", GameHost.act("drag btTable 50 0"));
+		GameHost.wait(5);
+		Assert.Equal(lotteries - 1, GameData.remainRotateTableCount);
+		Assert.True(UILottery.instance.uiGetter.ojPrize.activeSelf);
+		Assert.Equal("", GameHost.act("click btClaim"));
+		GameData.remainRotateTableCount = 0;
+		Assert.Equal("", GameHost.act("drag btTable 50 0"));
+		GameHost.wait(5);
+		Assert.Equal(0, GameData.remainRotateTableCount);
+		Assert.False(UILottery.instance.uiGetter.ojPrize.activeSelf);
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -174,6 +174,25 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void TheHeadBarsBackLeavesTheMapAndTheCarportForTheMenu()
+	{
+		bootToMainMenu();
+		act("click btStoryMode");
+		GameHost.wait(1);
+		act("click btBack");
+		GameHost.wait(1);
+		Assert.Same(UIMainMenu.instance, current);
+
+		EngineHost.LoadScene(2);
+		GameHost.wait(1.5f);
+		Assert.Same(P_UICarport.instance, current);
+		act("click btBack");
+		GameHost.wait(2);
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void ChapterStarGateHintsUntilEnoughStars()
 	{
 		GameData.unlockedMission = 10;
