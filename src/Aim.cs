@@ -48,7 +48,7 @@ public class Aim : MonoInstance<Aim> {
     public void changeMode(AimState newState) {
         if (aimState != newState) {
             aimState = newState;
-            if (enabled) {
+            if (enabled && isShow) {
                 switch (aimState) {
                     case AimState.GUN:
                         aimRocket.enabled = false;

@@ -92,9 +92,9 @@ public class DataParser{
         int indexOf = str.IndexOf('f');
         if (indexOf >= 0)
         {
-            return float.Parse(str.Remove(indexOf));
+            return float.Parse(str.Remove(indexOf), System.Globalization.CultureInfo.InvariantCulture);
         }
-        return float.Parse(str);
+        return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static float[] parseFloatArray(string str)

@@ -61,6 +61,7 @@ public class Electricity : MonoBehaviour {
         timeHideShowFlag += Time.deltaTime;
         if (timeHideShowFlag > 0.1f)
         {
+            timeHideShowFlag = 0;
             renderer.enabled = !renderer.enabled;
         }
 	}

@@ -52,7 +52,10 @@ public class ElectricityEmitter : Emitter {
         }
         if (this.emitterInput != null && this.emitterInput.emitter == this)
         {
-            this.emitterInput.enableInput();
+            if (this.state != EmitterState.LOADING)
+            {
+                this.emitterInput.enableInput();
+            }
             UIPlaying.instance.updateMagazine(this.remainAmounts, this.property_amounts);
         }
     }

@@ -172,7 +172,7 @@ public class FlameEmitter : Emitter
 		{
 			timeFlag = 0;
 			changeState(EmitterState.NULL);
-			if(remainAmounts < 0)
+			if(remainAmounts <= 0 && Mathf.Abs(remainMagazineSize) < 0.0001f)
 				 emitterInput.disableInput();
 			else
 				 emitterInput.enableInput();

@@ -335,6 +335,7 @@ public class GameStateController : MonoInstance<GameStateController> {
 						if(countRand <= 0) {
 							countRand = 1;
 						}
+						hint.setAddCount(countRand);
 						time = hint.playAnim(UIPlaying.instance.uiGetter.btRocket.transform.position);
 						addButtonGetSth((BonusType)index, countRand, UIPlaying.instance.uiGetter.btRocket, time);
 						break;

@@ -299,6 +299,7 @@ public class H_TaskSystem : MonoInstance<H_TaskSystem> {
 				taskConditionFlags[i] = 0;
 			}
 		}
+		maxDistanceNoCollision = 0;
 	}
 	
 	public void onUseHealthBag()

@@ -54,6 +54,10 @@ public class LightRay : MonoBehaviour
 			{
 				flare.brightness = 0;			
 			}
+			else
+			{
+				flare.brightness = savedFlareAlpha;
+			}
 		}
 	}
 }

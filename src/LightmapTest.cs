@@ -39,6 +39,7 @@ public class LightmapTest : MonoBehaviour
 				
 				lightMapScaleTexs[i] = lmpDatas[i].lightmapNear;
 			}
+			LightmapSettings.lightmaps = lmpDatas;
 		}
 	}
 }

@@ -246,11 +246,12 @@ public class MathHelper
     /// <returns></returns>
     public static Vector2 getRandomPosInRect(Rect rect)
     {
-        //0.随机取一个插值
+        //0.x、y各随机取一个插值
         float t = UnityEngine.Random.Range(0f, 1f);
+        float s = UnityEngine.Random.Range(0f, 1f);
 
-        //1.对矩形两角进行插值
-        return new Vector2(rect.x, rect.y) * t + new Vector2(rect.xMax, rect.yMax) * (1 - t);
+        //1.对矩形两边分别进行插值
+        return new Vector2(rect.x * t + rect.xMax * (1 - t), rect.y * s + rect.yMax * (1 - s));
     }
 
     public static float getSqrDistance(Vector3 vec1, Vector3 vec2)

@@ -29,7 +29,8 @@ public class MonoInstance<T> : MonoBehaviour where T : MonoInstance<T>
 
     public void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+            instance = null;
     }
 
 }

@@ -299,7 +299,7 @@ public class MyButton : UIWidgets
     {
         if (eventList != null)
         {
-            foreach (ButtonEvent buttonEvent in eventList)
+            foreach (ButtonEvent buttonEvent in eventList.ToArray())
             {
                 buttonEvent(this);
             }

@@ -91,6 +91,11 @@ public class MyCurve {
 		if(time > (endTime - 0.01f)){
 			return values[divideCount];
 		}
+		
+		//before the first key (also every time left for a curve of one key)
+		if(time < startTime){
+			return values[0];
+		}
 		 
 		// Turns the time into a fractional sample index; for example, start 0, length 2, 60
 		// divisions and time 0.5 give 15.
@@ -121,6 +126,9 @@ public class MyCurve {
 			if(val >= values[i]){
 				if(val <= values[i + 1]){	//when appearing,set!	
 					float timeTmp = startTime + i * divideUnitTime;	//time temp
+					if(values[i + 1] == values[i]){	//flat segment: val equals both samples
+						return timeTmp;
+					}
 					return timeTmp + (val - values[i]) / ( values[i + 1] - values[i] ) * divideUnitTime;
 				}
 			}else{						//from most to least

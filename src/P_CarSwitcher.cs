@@ -11,6 +11,7 @@ public class P_CarSwitcher : P_SwitcherBase {
 	}
 
 	public void SwitchToSpecCar(int _index) {
+		index = _index;
 		swtichTo(currentShow, prefabList[_index]);
 		MonoInstance<P_TransformCamera>.instance.updateZoom2Origin(_index);
 	}

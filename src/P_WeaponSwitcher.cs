@@ -119,7 +119,7 @@ public class P_WeaponSwitcher : P_SwitcherBase
 			}
 			this.index = _index;
 			this.swtichTo(this.currentShow, this.prefabList[this.index]);
-			MonoInstance<AudioController>.instance.play(AudioType.SWITCH_CAR);
+			MonoInstance<AudioController>.instance.play(AudioType.SWITCH_WEAPON);
 			if (needSwtichFeature)
 			{
 				Renderer componentInChildren2 = this.currentShow.GetComponentInChildren<Renderer>();

@@ -32,7 +32,8 @@ public class PresetObjectController : MonoInstance<PresetObjectController> {
 		for (int i = 0; i < countList.Length; i++){			
 			if (countList[i] > 0){
 				presetList[i].createPresets(countList[i]);
-                haveCreateCount++;
+                if (presetList[i].currentRemainCount > 0)
+                    haveCreateCount++;
 			}
 		}
         MonoInstance<TaskSystem>.instance.setAllClearTypeAmounts(haveCreateCount);

@@ -70,7 +70,10 @@ public class RocketEmitter : Emitter
 		}
 		if(emitterInput != null && emitterInput.emitter == this)
 		{
-			emitterInput.enableInput();
+			if(state != EmitterState.LOADING)
+			{
+				emitterInput.enableInput();
+			}
 			UIPlaying.instance.updateMagazine(remainAmounts, property_amounts);
 		}
 	}

@@ -94,7 +94,10 @@ public class ShockWaveEmitter : Emitter
         }
         if (emitterInput != null && emitterInput.emitter == this)
         {
-            emitterInput.enableInput();
+            if (state != EmitterState.LOADING)
+            {
+                emitterInput.enableInput();
+            }
             UIPlaying.instance.updateMagazine(remainAmounts, this.property_amounts);
         }
 		

@@ -386,6 +386,7 @@ public class UIGameComplete : UIBase
                 waitTimeList.Add(endTime);
             }
 
+            animationHelper.playAnimQueue(animList, animNameList, waitTimeList);
             hasNumUpdateDelayOver = false;
             if (onResultAnimStart != null)
             {

@@ -208,6 +208,10 @@ public class UIGameFailed : UIBase
         {
             refreshRocordDistance(distance, bestDistance);
         }
+        if (hasShowAnim)
+        {
+            lerpResultNum(1f);
+        }
         if (!isShowDistance)
         {
             uiGetter.resultAnims[DISTANCE_INDEX].gameObject.SetActiveRecursively(false);

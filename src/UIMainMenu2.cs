@@ -1,5 +1,5 @@
 /*
- * Drives the main menu screen. Awake registers the two mode buttons, and show resets the screen
+ * Drives the main menu screen. OnEnable registers the two mode buttons, and show resets the screen
  * and sets up the limited-time offer countdown. Update then works through one stage per frame: the
  * daily bonus, then the endless-mode tutorial hint, then the countdown text. The head bar is shown
  * whenever this menu is hidden, and the reverse.
@@ -23,7 +23,7 @@ public class UIMainMenu2 : UIBase{
 	private int remainTimeFlag;
 	protected void Awake() 
 	{
-		// A second instance only logs a warning but still registers its buttons below.
+		// A second instance only logs a warning but still registers its buttons in OnEnable.
 		if(instance != null && instance != this)
 		{
 			Debug.LogWarning(instance.name + " instance should be singleton!");
@@ -32,7 +32,10 @@ public class UIMainMenu2 : UIBase{
 		{
 			instance = this;
 		}
-		
+	}
+
+	void OnEnable()
+	{
 		UIBase.AddBtnDelegateEvent(uiGetter.btEndlessMode, Event_EndlessMode); 
 		UIBase.AddBtnDelegateEvent(uiGetter.btStoryMode, Event_StoryMode);
 	}
@@ -45,7 +48,7 @@ public class UIMainMenu2 : UIBase{
 
     void OnDisable()
     {
-        // Unregisters the handlers that Awake registered; OnDestroy repeats the removal and also
+        // Unregisters the handlers that OnEnable registered; OnDestroy repeats the removal and also
         // clears the static instance.
         UIBase.RemoveBtnDelegateEvent(uiGetter.btEndlessMode, Event_EndlessMode);
         UIBase.RemoveBtnDelegateEvent(uiGetter.btStoryMode, Event_StoryMode);

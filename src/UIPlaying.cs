@@ -201,6 +201,10 @@ public class UIPlaying : UIBase
 
     public void refreshWaveProgress(int totalCount, int remainCount, int hasCreateCount)
     {
+        if (this.uiGetter == null)
+        {
+            return;
+        }
         if (hasCreateCount == 0)
         {
             this.uiGetter.txtWaveProgress.enabled = false;

@@ -10,13 +10,13 @@ public class UmengManager : MonoBehaviour {
 
 
 
-	void OnApplicationPause()
+	void OnApplicationPause(bool pauseStatus)
 	{
+		isPause = pauseStatus;
 		if(isPause)
 			Umeng.Analytics.onPause();
 		else
 			Umeng.Analytics.onResume (Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
-		isPause=!isPause;
 	}
 
 	void  OnApplicationQuit(){

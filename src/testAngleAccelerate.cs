@@ -15,9 +15,9 @@ public class testAngleAccelerate : MonoBehaviour {
 	void FixedUpdate () {
 		// With a time scale of 0.2 this gives a step of 0.004 s.
 		float dTime = 0.02f*Time.timeScale;
-		// The speed is the z angle's change from the angle stored in Start, divided by one scaled
-		// step.
+		// The speed is the z angle's change since the last step, divided by one scaled step.
 		float rSpeed = (rigidbody.rotation.eulerAngles.z-preAngle)/dTime;
+		preAngle = rigidbody.rotation.eulerAngles.z;
 		float dSpeed = rSpeed - speed;
 		speed = rSpeed;
 		Debug.Log("speed:"+speed+"\t\taccelerate:"+accelerate+"\t\taccelerate^:"+(dSpeed - accelerate));

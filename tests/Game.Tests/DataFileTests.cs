@@ -39,6 +39,18 @@ public class DataFileTests : GameTest
 		Assert.Equal(16, flame.amounts);
 		Assert.Equal(10.5f, flame.attackRange);
 		Assert.Equal(2f, rockets[(int)GreatWeaponType.SHOCK_WAVE, 0].controlTime);
+
+		// a phone set to a language that writes decimals with a comma reads the same values
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			Assert.Equal(0.11f, DataParser.parseGun()[4, 5].rate);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

@@ -144,6 +144,10 @@ public class HighwayTests : GameTest
 		GameHost.wait(3);
 		Assert.True(game.stateMachine.isInState(H_GameStateOver.getInstance()));
 		Assert.Equal("UIGameComplete", currentUI());
+		// once the results have counted up, the screen's animation has ended and input is taken again
+		GameHost.wait(4);
+		Assert.True(game.hasResultAnimOver);
+		Assert.False(UIWidgets.isAllIgnoreInput);
 		Assert.True(GameData.missionStarList[1] >= 1);
 		Assert.Equal(2, GameData.unlockedMission);
 		Assert.True(game.moneyAdd >= GameController.missionBonusList[1]);
@@ -482,6 +486,15 @@ public class HighwayTests : GameTest
 		Assert.Equal("UIGameFailed", currentUI());
 		Assert.Equal(H_UIPlaying.distance2Str(distance), UIText("txtDistance"));
 		Assert.True(GameData.hasPassHighwayTutorial);
+
+		// back from the lottery, the failed screen still shows the run's results
+		Assert.Equal("", GameHost.act("click Lottery"));
+		GameHost.wait(1);
+		Assert.Equal("UILottery", currentUI());
+		Assert.Equal("", GameHost.act("click btBack"));
+		GameHost.wait(1);
+		Assert.Equal("UIGameFailed", currentUI());
+		Assert.Equal(H_UIPlaying.distance2Str(distance), UIText("txtDistance"));
 
 		// Continue on the failed screen drives on for free
 		int money = GameData.money;
