@@ -87,14 +87,16 @@ public class CollideObject : ObjectBase
 			else
 			{
 				Vector3 result = Vector3.zero;
+				int count = 0;
 				for(int i=0;i<childColliders.Length;i++)
 				{
 					if(childColliders[i].collider!=null)
 					{
 						result += childColliders[i].collider.bounds.center;
+						count++;
 					}
 				}
-				return result/childColliders.Length;
+				return result/count;
 			}
 		}
 	}

@@ -214,7 +214,7 @@ public class DataParser{
                 Debug.LogError("no file:" +fileName);
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    File.CreateText(fileName);
+                    File.CreateText(fileName).Close();
                 }
                 return;
             }

@@ -31,6 +31,7 @@ public class FlameEmitter : Emitter
 			flame.particleSystem.Stop();
 			flame.enabled = false;
 			changeState(EmitterState.NULL);
+			MonoInstance<AudioController>.instance.stop(AudioType.FLAME_FIRE);
 		}
 		MonoInstance<AttackRange>.instance.hide();
 	}

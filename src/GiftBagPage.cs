@@ -30,9 +30,9 @@ public class GiftBagPage : MonoBehaviour {
     }
     void OnDestroy () {
 
-        UIBase.AddBtnDelegateEvent(Colsebtn, event_cancel);
-        UIBase.AddBtnDelegateEvent(CrazyBuybtn, event_btn);
-        UIBase.AddBtnDelegateEvent(GoldBuybtn, event_btn);
+        UIBase.RemoveBtnDelegateEvent(Colsebtn, event_cancel);
+        UIBase.RemoveBtnDelegateEvent(CrazyBuybtn, event_btn);
+        UIBase.RemoveBtnDelegateEvent(GoldBuybtn, event_btn);
     }
     /// <summary>
     /// Any sender other than CrazyBuybtn falls to index 1, so GoldBuybtn pays for the gold product.

@@ -42,6 +42,7 @@ public class GranuleHide : MonoBehaviour
         {
             mat.color = orginMat.color;
             render.sharedMaterial = orginMat;
+            Destroy(mat);
         }
     }
 

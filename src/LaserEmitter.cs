@@ -23,6 +23,7 @@ public class LaserEmitter : Emitter{
 		{
 			laser.hide();
 			changeState(EmitterState.NULL);
+			AudioController.instance.stop(AudioType.LASER);
 		}
 	}
 

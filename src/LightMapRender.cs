@@ -10,7 +10,8 @@ public class LightMapRender : MonoBehaviour
 	{
 		lightmapIndex = renderer.lightmapIndex;
 		lightMapRect = renderer.lightmapTilingOffset;
-		lightmap = LightmapSettings.lightmaps[lightmapIndex].lightmapFar;
+		if (lightmapIndex < LightmapSettings.lightmaps.Length)	// 254 and 255 mean no lightmap of its own
+			lightmap = LightmapSettings.lightmaps[lightmapIndex].lightmapFar;
 		
 	}
 	

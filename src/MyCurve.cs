@@ -119,6 +119,9 @@ public class MyCurve {
 	 * get the first time by a value(compare result is "greater" ,so it will break once find it when upside down)
 	 */
 	public float getFirstTimeByValue(float val){
+		if(!isCurveAvailable){
+			return -1f;
+		}
 		// Each step checks whether val lies between values[i] and values[i+1], on a rising or a
 		// falling segment, and inverts that segment linearly; for example, samples 0 and 1 with a
 		// step of 0.1 and val 0.25 give startTime + i * 0.1 + 0.025.

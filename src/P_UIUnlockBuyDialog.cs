@@ -50,7 +50,7 @@ public class P_UIUnlockBuyDialog : UIDialogBase {
     }
 
     void OnDestroy() {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     void refreshTitle() {

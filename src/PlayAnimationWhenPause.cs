@@ -107,7 +107,7 @@ public class PlayAnimationWhenPause : MonoBehaviour {
 
     void OnDestroy()
     {
-        _instance = null;
+        if (_instance == this) _instance = null;
     }
 
     private void onAnimEnd(AnimationState anim, AnimtionEndMethod endMetod)

@@ -110,6 +110,8 @@ public class UIMainMenu : UIBase
     {
         UIBase.RemoveBtnDelegateEvent(this.uiGetter.btEndlessMode, new UIEventListener.VoidDelegate(this.Event_EndlessMode));
         UIBase.RemoveBtnDelegateEvent(this.uiGetter.btStoryMode, new UIEventListener.VoidDelegate(this.Event_StoryMode));
+        UIBase.RemoveBtnDelegateEvent(this.uiGetter.btSetting, new UIEventListener.VoidDelegate(this.Event_btSetting));
+        UIBase.RemoveBtnDelegateEvent(this.uiGetter.btTimeLimitedOffer, new UIEventListener.VoidDelegate(this.Event_btTimeLimitedOffer));
     }
 
     private void OnEnable()

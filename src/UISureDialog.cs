@@ -58,7 +58,7 @@ public class UISureDialog : UIDialogBase {
 	/// 销毁时
 	/// </summary>
 	protected void OnDestroy(){
-		instance = null;
+		if(instance == this) instance = null;
 	}
 	/// <summary>
 	/// 显示对话框

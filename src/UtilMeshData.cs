@@ -48,7 +48,7 @@ public class UtilMeshData : MonoBehaviour {
 			Debug.Log("uv2 count:" + uv2.Length);
 			Debug.Log("colors count:" + colors.Length);
 
-			memory = verticals.Length * 3 + triangles.Length + normals.Length * 3 + tagents.Length * 3
+			memory = verticals.Length * 3 + triangles.Length + normals.Length * 3 + tagents.Length * 4
 				+ uv.Length * 2 + uv2.Length * 2 + colors.Length * 4;
 			memory *= 4;
 			memory /= 1024;

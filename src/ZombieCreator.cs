@@ -116,10 +116,10 @@ public class ZombieCreator : MonoBehaviour
 			{
 				this.createAlgorithmList.RemoveAt(i);
 				MonoInstance<ZombieWave>.instance.onCreatorOver(this.ID);
-				this.isCreating = false;
+				this.isCreating = this.createAlgorithmList.Count > 0;
 				if (zombieCreateAlgorithm.objectType == ObjectType.ZOMBIE_L1)
 				{
-					this.isL1ZombieCreating = false;
+					this.isL1ZombieCreating = this.createAlgorithmList.Exists(a => a.objectType == ObjectType.ZOMBIE_L1);
 				}
 			}
 			else if (zombieCreateAlgorithm.readyToCreate(Time.deltaTime))
