@@ -72,9 +72,9 @@ public class P_UIUpgrade : UIBase
 
 	protected void Awake()
 	{
-		if ((UnityEngine.Object)P_UIUpgrade.instance != (UnityEngine.Object)null && (UnityEngine.Object)P_UIUpgrade.instance != (UnityEngine.Object)this)
+		if (P_UIUpgrade.instance != null && P_UIUpgrade.instance != this)
 		{
-			UnityEngine.Debug.LogWarning((object)(P_UIUpgrade.instance.name + " instance should be singleton!"));
+			UnityEngine.Debug.LogWarning(P_UIUpgrade.instance.name + " instance should be singleton!");
 		}
 		else
 		{
@@ -121,7 +121,7 @@ public class P_UIUpgrade : UIBase
 	{
 		this.hideStateView();
 		this.uiGetter.btUnlock.gameObject.active = false;
-		if ((UnityEngine.Object)MonoInstance<UISwitcher>.instance.getCurrentUI(false) == (UnityEngine.Object)P_UICarport.instance)
+		if (MonoInstance<UISwitcher>.instance.getCurrentUI(false) == P_UICarport.instance)
 		{
 			MonoInstance<P_GameStateController>.instance.hideCurrentFeature();
 		}
@@ -145,10 +145,10 @@ public class P_UIUpgrade : UIBase
 
 	protected override void internalCreateUI()
 	{
-		GameObject gameObject = this.creator.createUI(base.transform, this.prefabName);
-		if ((UnityEngine.Object)gameObject != (UnityEngine.Object)null)
+		GameObject ui = this.creator.createUI(base.transform, this.prefabName);
+		if (ui != null)
 		{
-			this.uiGetter = gameObject.GetComponent<P_UIUpgradeGetter>();
+			this.uiGetter = ui.GetComponent<P_UIUpgradeGetter>();
 		}
 	}
 
@@ -333,13 +333,12 @@ public class P_UIUpgrade : UIBase
 		this.propertyIndexList[0] = 0;
 		this.propertyIndexList[1] = 1;
 		this.propertyIndexList[2] = 2;
-		bool flag = false;
-		flag = GameController.carLevelList[this.currentSubType, 0] >= 5;
-		this.uiGetter.upgradeItems[0].setIsUpgraded(!flag);
-		flag = GameController.carLevelList[this.currentSubType, 1] >= 5;
-		this.uiGetter.upgradeItems[1].setIsUpgraded(!flag);
-		flag = GameController.carLevelList[this.currentSubType, 2] >= 5;
-		this.uiGetter.upgradeItems[2].setIsUpgraded(!flag);
+		bool isMaxLevel = GameController.carLevelList[this.currentSubType, 0] >= 5;
+		this.uiGetter.upgradeItems[0].setIsUpgraded(!isMaxLevel);
+		isMaxLevel = GameController.carLevelList[this.currentSubType, 1] >= 5;
+		this.uiGetter.upgradeItems[1].setIsUpgraded(!isMaxLevel);
+		isMaxLevel = GameController.carLevelList[this.currentSubType, 2] >= 5;
+		this.uiGetter.upgradeItems[2].setIsUpgraded(!isMaxLevel);
 		this.uiGetter.upgradeItems[3].setIsUpgraded(false);
 	}
 
@@ -380,15 +379,15 @@ public class P_UIUpgrade : UIBase
 
 	private void refreshStars(int index)
 	{
-		int num = GameController.rocketPowerStars[index];
-		int num2 = GameController.rocketRangeStars[index];
+		int powerStars = GameController.rocketPowerStars[index];
+		int rangeStars = GameController.rocketRangeStars[index];
 		for (int i = 0; i < this.uiGetter.imgStarsPower.Length; i++)
 		{
-			this.uiGetter.imgStarsPower[i].enabled = (i < num);
+			this.uiGetter.imgStarsPower[i].enabled = (i < powerStars);
 		}
 		for (int j = 0; j < this.uiGetter.imgStarsRange.Length; j++)
 		{
-			this.uiGetter.imgStarsRange[j].enabled = (j < num2);
+			this.uiGetter.imgStarsRange[j].enabled = (j < rangeStars);
 		}
 	}
 
@@ -412,56 +411,56 @@ public class P_UIUpgrade : UIBase
 	{
 		if (GameController.isLog)
 		{
-			UnityEngine.Debug.Log((object)property);
+			UnityEngine.Debug.Log(property);
 		}
-		int num = -1;
+		int itemIndex = -1;
 		if (property.amounts > 0.01f)
 		{
-			num++;
-			this.refreshItemView(this.uiGetter.upgradeItems[num], "Ammo Cap.", levelList[type, 0]);
-			this.propertyIndexList[num] = 0;
+			itemIndex++;
+			this.refreshItemView(this.uiGetter.upgradeItems[itemIndex], "Ammo Cap.", levelList[type, 0]);
+			this.propertyIndexList[itemIndex] = 0;
 		}
 		if (property.magazineSize > 0.01f)
 		{
-			num++;
-			this.refreshItemView(this.uiGetter.upgradeItems[num], "Mag.Size", levelList[type, 1]);
-			this.propertyIndexList[num] = 1;
+			itemIndex++;
+			this.refreshItemView(this.uiGetter.upgradeItems[itemIndex], "Mag.Size", levelList[type, 1]);
+			this.propertyIndexList[itemIndex] = 1;
 		}
 		if (property.damage > 0.01f)
 		{
-			num++;
-			this.refreshItemView(this.uiGetter.upgradeItems[num], "Power", levelList[type, 2]);
-			this.propertyIndexList[num] = 2;
+			itemIndex++;
+			this.refreshItemView(this.uiGetter.upgradeItems[itemIndex], "Power", levelList[type, 2]);
+			this.propertyIndexList[itemIndex] = 2;
 		}
 		if (property.damgeRadius > 0.01f)
 		{
-			num++;
-			this.refreshItemView(this.uiGetter.upgradeItems[num], "Dmg.Radius", levelList[type, 3]);
-			this.propertyIndexList[num] = 3;
+			itemIndex++;
+			this.refreshItemView(this.uiGetter.upgradeItems[itemIndex], "Dmg.Radius", levelList[type, 3]);
+			this.propertyIndexList[itemIndex] = 3;
 		}
 		if (property.attackRange > 0.01f)
 		{
-			num++;
-			this.refreshItemView(this.uiGetter.upgradeItems[num], "Atk.Range", levelList[type, 4]);
-			this.propertyIndexList[num] = 4;
+			itemIndex++;
+			this.refreshItemView(this.uiGetter.upgradeItems[itemIndex], "Atk.Range", levelList[type, 4]);
+			this.propertyIndexList[itemIndex] = 4;
 		}
 		if (property.rate > 0.01f)
 		{
-			num++;
-			this.refreshItemView(this.uiGetter.upgradeItems[num], "Fire Rate", levelList[type, 5]);
-			this.propertyIndexList[num] = 5;
+			itemIndex++;
+			this.refreshItemView(this.uiGetter.upgradeItems[itemIndex], "Fire Rate", levelList[type, 5]);
+			this.propertyIndexList[itemIndex] = 5;
 		}
 		if (property.accuracy > 0.01f)
 		{
-			num++;
-			this.refreshItemView(this.uiGetter.upgradeItems[num], "Accuracy", levelList[type, 6]);
-			this.propertyIndexList[num] = 6;
+			itemIndex++;
+			this.refreshItemView(this.uiGetter.upgradeItems[itemIndex], "Accuracy", levelList[type, 6]);
+			this.propertyIndexList[itemIndex] = 6;
 		}
 		if (property.controlTime > 0.01f)
 		{
-			num++;
-			this.refreshItemView(this.uiGetter.upgradeItems[num], "Ctrl.Time", levelList[type, 7]);
-			this.propertyIndexList[num] = 7;
+			itemIndex++;
+			this.refreshItemView(this.uiGetter.upgradeItems[itemIndex], "Ctrl.Time", levelList[type, 7]);
+			this.propertyIndexList[itemIndex] = 7;
 		}
 		for (int i = 0; i < this.propertyIndexList.Length; i++)
 		{
@@ -481,11 +480,11 @@ public class P_UIUpgrade : UIBase
 		this.upgradeType = type;
 		if (this.upgradeType == P_UIUpgrade.UIUpgradeType.CAR)
 		{
-			this.currentUpgradePropertyCount = 4;
+			this.currentUpgradePropertyCount = P_UIUpgrade.CAR_PROPERTY_AMOUNTS;
 		}
 		else
 		{
-			this.currentUpgradePropertyCount = 4;
+			this.currentUpgradePropertyCount = P_UIUpgrade.WEAPON_PROPERTY_AMOUNTS;
 		}
 		switch (this.upgradeType)
 		{
@@ -643,7 +642,7 @@ public class P_UIUpgrade : UIBase
 
 	private void switchTo()
 	{
-		if ((UnityEngine.Object)MonoInstance<P_GameStateController>.instance.curerntSwitcher != (UnityEngine.Object)null)
+		if (MonoInstance<P_GameStateController>.instance.curerntSwitcher != null)
 		{
 			MonoInstance<P_GameStateController>.instance.curerntSwitcher.toIndex(this.currentSubType, true);
 		}
@@ -670,15 +669,15 @@ public class P_UIUpgrade : UIBase
 		{
 		case P_UIUpgrade.SwitchState.SWITCH_HIDE:
 			this.timeFlag += Time.deltaTime;
-			if (this.timeFlag <= 0.5f)
+			if (this.timeFlag <= P_UIUpgrade.swichHideTime)
 			{
 				return;
 			}
-			P_UIUpgrade.State state = this.state;
+			P_UIUpgrade.State oldState = this.state;
 			this.switchTo();
-			if (state != this.state)
+			if (oldState != this.state)
 			{
-				switch (state)
+				switch (oldState)
 				{
 				case P_UIUpgrade.State.LOCKED:
 					this.uiGetter.btUnlock.gameObject.active = false;
