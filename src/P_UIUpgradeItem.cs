@@ -24,29 +24,28 @@ public class P_UIUpgradeItem : MonoBehaviour
 		if (!this.isInit)
 		{
 			this.isInit = true;
-			this.levleProgressMaxLength = (float)this.imgLevelProgress.width;
+			this.levleProgressMaxLength = this.imgLevelProgress.width;
 		}
 	}
 
 	public void refreshLevelProgress(int level)
 	{
 		this.init();
-		float num = (float)level / 5f;
-		this.imgLevelProgress.SetDimensions((int)(this.levleProgressMaxLength * num), this.imgLevelProgress.height);
+		this.imgLevelProgress.SetDimensions((int)(this.levleProgressMaxLength * ((float)level / P_UIUpgradeItem.LEVEL_COUNT)), this.imgLevelProgress.height);
 	}
 
 	public void setIsUpgraded(bool enable)
 	{
 		if (enable)
 		{
-			this.btUpgrade.transform.GetComponent<UISprite>().spriteName = ((UnityEngine.Object)this.texUpgraded).name;
-			this.btUpgrade.transform.GetComponent<UIButton>().normalSprite = ((UnityEngine.Object)this.texUpgraded).name;
+			this.btUpgrade.transform.GetComponent<UISprite>().spriteName = this.texUpgraded.name;
+			this.btUpgrade.transform.GetComponent<UIButton>().normalSprite = this.texUpgraded.name;
 			this.btUpgrade.transform.GetComponent<UIButton>().collider.enabled = true;
 		}
 		else
 		{
-			this.btUpgrade.transform.GetComponent<UISprite>().spriteName = ((UnityEngine.Object)this.texUnUpgraded).name;
-			this.btUpgrade.transform.GetComponent<UIButton>().normalSprite = ((UnityEngine.Object)this.texUnUpgraded).name;
+			this.btUpgrade.transform.GetComponent<UISprite>().spriteName = this.texUnUpgraded.name;
+			this.btUpgrade.transform.GetComponent<UIButton>().normalSprite = this.texUnUpgraded.name;
 			this.btUpgrade.transform.GetComponent<UIButton>().collider.enabled = false;
 		}
 	}
