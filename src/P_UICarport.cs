@@ -22,20 +22,19 @@ public class P_UICarport : UIBase {
     }
 
     private static int getCanBuyNum(bool[] boughtList, int[] missionLockList, int currentUnlockMission) {
-        int num2 = 0;
+        int canBuyCount = 0;
         for (int i = 0; i < boughtList.Length; i++) {
             if (!boughtList[i] && ((missionLockList[i] + 1) <= currentUnlockMission)) {
-                num2++;
+                canBuyCount++;
             }
         }
-        return num2;
+        return canBuyCount;
     }
 
     protected override void internalCreateUI() {
-        Transform parent = base.transform;
-        GameObject obj2 = creator.createUI(parent, prefabName);
-        if (obj2 != null) {
-            uiGetter = obj2.GetComponent<P_UICarportGetter>();
+        GameObject ui = creator.createUI(base.transform, prefabName);
+        if (ui != null) {
+            uiGetter = ui.GetComponent<P_UICarportGetter>();
         }
     }
 
@@ -85,24 +84,23 @@ public class P_UICarport : UIBase {
     }
 
     private void refreshCanBuy() {
-        int num = 0;
-        num = getCanBuyNum(GameData.boughtCarList, GameController.carMissionLockList, GameData.unlockedMission);
-        if (num > 0) {
-            uiGetter.txtCanBuyNum_Car.text = num.ToString();
+        int canBuyCount = getCanBuyNum(GameData.boughtCarList, GameController.carMissionLockList, GameData.unlockedMission);
+        if (canBuyCount > 0) {
+            uiGetter.txtCanBuyNum_Car.text = canBuyCount.ToString();
         }
         else {
             uiGetter.ojCanBuyNum_Car.SetActiveRecursively(false);
         }
-        num = getCanBuyNum(GameData.boughtGunList, GameController.gunMissionLockList, GameData.unlockedMission);
-        if (num > 0) {
-            uiGetter.txtCanBuyNum_Gun.text = num.ToString();
+        canBuyCount = getCanBuyNum(GameData.boughtGunList, GameController.gunMissionLockList, GameData.unlockedMission);
+        if (canBuyCount > 0) {
+            uiGetter.txtCanBuyNum_Gun.text = canBuyCount.ToString();
         }
         else {
             uiGetter.ojCanBuyNum_Gun.SetActiveRecursively(false);
         }
-        num = getCanBuyNum(GameData.boughtRocketList, GameController.rocketMissionLockList, GameData.unlockedMission);
-        if (num > 0) {
-            uiGetter.txtCanBuyNum_Rocket.text = num.ToString();
+        canBuyCount = getCanBuyNum(GameData.boughtRocketList, GameController.rocketMissionLockList, GameData.unlockedMission);
+        if (canBuyCount > 0) {
+            uiGetter.txtCanBuyNum_Rocket.text = canBuyCount.ToString();
         }
         else {
             uiGetter.ojCanBuyNum_Rocket.SetActiveRecursively(false);

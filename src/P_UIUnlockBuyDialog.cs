@@ -22,10 +22,9 @@ public class P_UIUnlockBuyDialog : UIDialogBase {
     public P_UIUnlockBuyDialogGetter uiGetter;
 
     protected override void internalCreateUI() {
-        Transform parent = base.transform;
-        GameObject obj2 = creator.createUI(parent, prefabName);
-        if (obj2 != null) {
-            uiGetter = obj2.GetComponent<P_UIUnlockBuyDialogGetter>();
+        GameObject ui = creator.createUI(base.transform, prefabName);
+        if (ui != null) {
+            uiGetter = ui.GetComponent<P_UIUnlockBuyDialogGetter>();
         }
     }
 
@@ -55,8 +54,7 @@ public class P_UIUnlockBuyDialog : UIDialogBase {
 
     void refreshTitle() {
         if (uiGetter != null) {
-            object[] objArray1 = new object[] { "Complete Mission ", unlockMission, " to purchase.\nYou can get it immediately with\n", price, " (original: ", oldPrice, ")" };
-            uiGetter.txtUnlock_BuyTitle.text = string.Concat(objArray1);
+            uiGetter.txtUnlock_BuyTitle.text = string.Concat(new object[] { "Complete Mission ", unlockMission, " to purchase.\nYou can get it immediately with\n", price, " (original: ", oldPrice, ")" });
         }
     }
 
