@@ -40,27 +40,26 @@ public class P_WeaponSwitcher : P_SwitcherBase
 
 	public override void hideFeature()
 	{
-		Renderer componentInChildren = this.currentShow.GetComponentInChildren<Renderer>();
-		if (componentInChildren != null)
+		Renderer featureRenderer = this.currentShow.GetComponentInChildren<Renderer>();
+		if (featureRenderer != null)
 		{
-			componentInChildren.material.renderQueue = 2000;
+			featureRenderer.material.renderQueue = 2000;
 		}
 		MonoInstance<P_TransformCamera>.instance.backToNormal();
 	}
 
 	public override void showFeature()
 	{
-		Renderer componentInChildren = this.currentShow.GetComponentInChildren<Renderer>();
-		if (componentInChildren != null)
+		Renderer featureRenderer = this.currentShow.GetComponentInChildren<Renderer>();
+		if (featureRenderer != null)
 		{
-			float magnitude = componentInChildren.bounds.extents.magnitude;
-			Vector3 vector = componentInChildren.transform.forward * this.featureLookForwardFacor - componentInChildren.transform.right * (1f - this.featureLookForwardFacor);
-			Vector3 normalized = vector.normalized;
-			Vector3 vector2 = componentInChildren.bounds.center + normalized * magnitude * this.featureDistanceFactor;
-			vector2 += Vector3.up * this.featurePosUpBy;
-			Quaternion to = Quaternion.LookRotation(componentInChildren.bounds.center - vector2);
-			MonoInstance<P_TransformCamera>.instance.toFeature(vector2, to);
-			componentInChildren.material.renderQueue = 3100;
+			float magnitude = featureRenderer.bounds.extents.magnitude;
+			Vector3 direction = (featureRenderer.transform.forward * this.featureLookForwardFacor - featureRenderer.transform.right * (1f - this.featureLookForwardFacor)).normalized;
+			Vector3 cameraPosition = featureRenderer.bounds.center + direction * magnitude * this.featureDistanceFactor;
+			cameraPosition += Vector3.up * this.featurePosUpBy;
+			Quaternion to = Quaternion.LookRotation(featureRenderer.bounds.center - cameraPosition);
+			MonoInstance<P_TransformCamera>.instance.toFeature(cameraPosition, to);
+			featureRenderer.material.renderQueue = 3100;
 		}
 	}
 
@@ -107,10 +106,10 @@ public class P_WeaponSwitcher : P_SwitcherBase
 		{
 			if (needSwtichFeature)
 			{
-				Renderer componentInChildren = this.currentShow.GetComponentInChildren<Renderer>();
-				if (componentInChildren != null)
+				Renderer lastRenderer = this.currentShow.GetComponentInChildren<Renderer>();
+				if (lastRenderer != null)
 				{
-					componentInChildren.material.renderQueue = 2000;
+					lastRenderer.material.renderQueue = 2000;
 				}
 			}
 			if (_index > this.prefabList.Length - 1)
@@ -122,17 +121,16 @@ public class P_WeaponSwitcher : P_SwitcherBase
 			MonoInstance<AudioController>.instance.play(AudioType.SWITCH_WEAPON);
 			if (needSwtichFeature)
 			{
-				Renderer componentInChildren2 = this.currentShow.GetComponentInChildren<Renderer>();
-				if (componentInChildren2 != null)
+				Renderer nextRenderer = this.currentShow.GetComponentInChildren<Renderer>();
+				if (nextRenderer != null)
 				{
-					float magnitude = componentInChildren2.bounds.extents.magnitude;
-					Vector3 vector = componentInChildren2.transform.forward * this.featureLookForwardFacor - componentInChildren2.transform.right * (1f - this.featureLookForwardFacor);
-					Vector3 normalized = vector.normalized;
-					Vector3 vector2 = componentInChildren2.bounds.center + normalized * magnitude * this.featureDistanceFactor;
-					vector2 += Vector3.up * this.featurePosUpBy;
-					Quaternion to = Quaternion.LookRotation(componentInChildren2.bounds.center - vector2);
-					MonoInstance<P_TransformCamera>.instance.toNextFeature(vector2, to);
-					componentInChildren2.material.renderQueue = 3100;
+					float magnitude = nextRenderer.bounds.extents.magnitude;
+					Vector3 direction = (nextRenderer.transform.forward * this.featureLookForwardFacor - nextRenderer.transform.right * (1f - this.featureLookForwardFacor)).normalized;
+					Vector3 cameraPosition = nextRenderer.bounds.center + direction * magnitude * this.featureDistanceFactor;
+					cameraPosition += Vector3.up * this.featurePosUpBy;
+					Quaternion to = Quaternion.LookRotation(nextRenderer.bounds.center - cameraPosition);
+					MonoInstance<P_TransformCamera>.instance.toNextFeature(cameraPosition, to);
+					nextRenderer.material.renderQueue = 3100;
 				}
 			}
 		}
