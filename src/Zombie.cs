@@ -193,7 +193,7 @@ public class Zombie : CollideObject
 			{
 				this.onInternalDie();
 				MonoInstance<FactoryController>.instance.recycle(this.type, base.gameObject);
-				GameObject original = MonoInstance<FactoryController>.instance.create(ObjectType.ZOMBIE_SMASH, this.headPoint.position);
+				MonoInstance<FactoryController>.instance.create(ObjectType.ZOMBIE_SMASH, this.headPoint.position);
 				MonoInstance<FactoryController>.instance.create(ObjectType.PARTICLE_BLOOD_BIG, base.transform.position + Vector3.up * 1.5f);
 				MonoInstance<TaskSystem>.instance.onZombieDie(this.dieType, this.isBonusZombie);
 				MonoInstance<AudioController>.instance.play(AudioType.ZOMBIE_DIE_SMASH);
@@ -205,8 +205,7 @@ public class Zombie : CollideObject
 	{
 		if (!this.hasDead)
 		{
-			float deltaTime = Time.deltaTime;
-			this.healthFlag -= deltaTime * damage;
+			this.healthFlag -= Time.deltaTime * damage;
 			this.updateHealthView();
 			if (this.healthFlag <= 0.001f)
 			{
@@ -221,11 +220,11 @@ public class Zombie : CollideObject
 				{
 					if (this.hasAngry)
 					{
-						this.zombieRender.material.color = this.angryColor * Mathf.Clamp01(this.healthFlag / (float)this.property_health + 0.1f);
+						this.zombieRender.material.color = this.angryColor * Mathf.Clamp01(this.healthFlag / this.property_health + 0.1f);
 					}
 					else
 					{
-						this.zombieRender.material.color = Zombie.originColor * Mathf.Clamp01(this.healthFlag / (float)this.property_health + 0.1f);
+						this.zombieRender.material.color = Zombie.originColor * Mathf.Clamp01(this.healthFlag / this.property_health + 0.1f);
 					}
 				}
 				MonoInstance<TutorialController>.instance.onGunnerZombieHit(this);
@@ -277,8 +276,7 @@ public class Zombie : CollideObject
 	{
 		if (!this.hasDead)
 		{
-			float deltaTime = Time.deltaTime;
-			this.healthFlag -= deltaTime * damage;
+			this.healthFlag -= Time.deltaTime * damage;
 			if (this.healthFlag <= 0.001f)
 			{
 				this.disableCollider();
@@ -329,8 +327,8 @@ public class Zombie : CollideObject
 		{
 			return;
 		}
-		bool flag = point.y > this.headPoint.transform.position.y;
-		if (flag)
+		bool isHeadShot = point.y > this.headPoint.transform.position.y;
+		if (isHeadShot)
 		{
 			this.healthFlag -= damage * 2f;
 		}
@@ -341,16 +339,16 @@ public class Zombie : CollideObject
 		this.updateHealthView();
 		if (this.healthFlag > 0.001f)
 		{
-			bool flag2 = true;
+			bool showBlood = true;
 			if (QualityLevel.LOW == GameQuality.qualityLevel)
 			{
-				flag2 = false;
+				showBlood = false;
 			}
 			else if (QualityLevel.MIDDLE == GameQuality.qualityLevel && this.getPos().sqrMagnitude > 400f)
 			{
-				flag2 = false;
+				showBlood = false;
 			}
-			if (flag2)
+			if (showBlood)
 			{
 				MonoInstance<FactoryController>.instance.create(ObjectType.PARTICLE_BLOOD_LITTLE, point);
 			}
@@ -365,7 +363,7 @@ public class Zombie : CollideObject
 		}
 		else
 		{
-			if (flag)
+			if (isHeadShot)
 			{
 				this.headPoint.localScale = Vector3.zero;
 				MonoInstance<FactoryController>.instance.create(ObjectType.PARTICLE_BLOOD_BIG, base.transform.position + Vector3.up * 1.5f);
@@ -379,12 +377,11 @@ public class Zombie : CollideObject
 			{
 				this.onInternalDie();
 				MonoInstance<FactoryController>.instance.recycle(this.type, base.gameObject);
-				float d = 0.5f;
-				Vector3 position = d * (this.headPoint.position + base.transform.position);
-				GameObject gameObject = MonoInstance<FactoryController>.instance.create(ObjectType.ZOMBIE_SMASH, position);
+				Vector3 position = 0.5f * (this.headPoint.position + base.transform.position);
+				GameObject smash = MonoInstance<FactoryController>.instance.create(ObjectType.ZOMBIE_SMASH, position);
 				if (this.type == ObjectType.ZOMBIE_L3)
 				{
-					gameObject.transform.particleSystem.Emit(10);
+					smash.transform.particleSystem.Emit(10);
 				}
 				MonoInstance<FactoryController>.instance.create(ObjectType.PARTICLE_BLOOD_BIG, base.transform.position + Vector3.up * 1.5f);
 				MonoInstance<AudioController>.instance.play(AudioType.ZOMBIE_DIE_SMASH);
@@ -406,7 +403,7 @@ public class Zombie : CollideObject
 		}
 		this.isSelfExplode = false;
 		this.headPoint.localScale = Vector3.one;
-		this.healthFlag = (float)this.property_health;
+		this.healthFlag = this.property_health;
 		this.hasDead = false;
 		this.enableCollider();
 		this.hasWarning = false;
@@ -469,8 +466,7 @@ public class Zombie : CollideObject
 		{
 			return;
 		}
-		Vector3 vector = this.direction * this.speed * Time.deltaTime;
-		this.zombieTmpPos += vector;
+		this.zombieTmpPos += this.direction * this.speed * Time.deltaTime;
 		this.atLookRange = this.isCanLook(this.zombieTmpPos);
 		if (this.atLookRange)
 		{
@@ -506,7 +502,7 @@ public class Zombie : CollideObject
 			this.healthProgress.target = base.transform;
 			this.healthProgress.upOffset = this.healthProgressYOffset;
 		}
-		this.healthProgress.updateProgress(this.healthFlag, (float)this.property_health);
+		this.healthProgress.updateProgress(this.healthFlag, this.property_health);
 	}
 
 	private void updateProperty()
@@ -551,7 +547,7 @@ public class Zombie : CollideObject
 		{
 			return false;
 		}
-		if (this.healthFlag / (float)this.property_health >= 0.4f)
+		if (this.healthFlag / this.property_health >= 0.4f)
 		{
 			return false;
 		}
