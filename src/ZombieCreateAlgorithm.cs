@@ -28,9 +28,9 @@ public class ZombieCreateAlgorithm
 
 	public float totalTime;
 
-	private float[] createRateList = new float[3];
+	private float[] createRateList = new float[ZombieCreateAlgorithm.STEP_COUNT];
 
-	private float[] realStepTimeList = new float[3];
+	private float[] realStepTimeList = new float[ZombieCreateAlgorithm.STEP_COUNT];
 
 	private bool isCreating;
 
@@ -74,7 +74,7 @@ public class ZombieCreateAlgorithm
 				this.hasCreateCount++;
 				this.stepIndex++;
 				this.stepTimeFlag = 0f;
-				if (this.stepIndex == 3)
+				if (this.stepIndex == ZombieCreateAlgorithm.STEP_COUNT)
 				{
 					this.isCreating = false;
 				}
@@ -82,8 +82,7 @@ public class ZombieCreateAlgorithm
 			}
 			if (this.stepTimeFlag > this.createRateList[this.stepIndex])
 			{
-				float num = this.stepTimeFlag - this.createRateList[this.stepIndex];
-				this.totalTimeFlag -= num;
+				this.totalTimeFlag -= this.stepTimeFlag - this.createRateList[this.stepIndex];
 				this.stepTimeFlag = 0f;
 				result = true;
 				this.hasCreateCount++;
@@ -111,17 +110,17 @@ public class ZombieCreateAlgorithm
 			return;
 		}
 		this.isCreating = true;
-		float num = 0f;
+		float stepEndFraction = 0f;
 		for (int i = 0; i < this.realStepTimeList.Length; i++)
 		{
-			num += ZombieCreateAlgorithm.stepTimeList[i];
-			this.realStepTimeList[i] = num * this.totalTime;
+			stepEndFraction += ZombieCreateAlgorithm.stepTimeList[i];
+			this.realStepTimeList[i] = stepEndFraction * this.totalTime;
 		}
 		for (int j = 0; j < this.createRateList.Length; j++)
 		{
-			float num2 = ZombieCreateAlgorithm.weightStepList[j] * (float)this.amounts;
-			float num3 = ZombieCreateAlgorithm.stepTimeList[j] * this.totalTime;
-			this.createRateList[j] = num3 / num2;
+			float stepAmount = ZombieCreateAlgorithm.weightStepList[j] * this.amounts;
+			float stepTime = ZombieCreateAlgorithm.stepTimeList[j] * this.totalTime;
+			this.createRateList[j] = stepTime / stepAmount;
 		}
 		this.totalTimeFlag = 0f;
 		this.stepTimeFlag = 0f;

@@ -24,14 +24,13 @@ public class ZombieCreator : MonoBehaviour
 		this.inCarPosHelper.calcNewPos(type);
 		Vector3 beginPos;
 		Vector3[] path = this.path.getRandomPath(out beginPos, this.inCarPosHelper.currentPosFactor);
-		GameObject gameObject = MonoInstance<FactoryController>.instance.create(type, beginPos);
-		Zombie component = gameObject.GetComponent<Zombie>();
-		if (component != null)
+		Zombie zombie = MonoInstance<FactoryController>.instance.create(type, beginPos).GetComponent<Zombie>();
+		if (zombie != null)
 		{
-			component.inCarPosIndex = this.inCarPosHelper.currentPosIndex;
-			component.isBonusZombie = false;
-			component.creator = this;
-			component.setPath(path);
+			zombie.inCarPosIndex = this.inCarPosHelper.currentPosIndex;
+			zombie.isBonusZombie = false;
+			zombie.creator = this;
+			zombie.setPath(path);
 		}
 		MonoInstance<ZombieWave>.instance.hasCreatedAmounts++;
 		UIPlaying.instance.refreshWaveProgress(MonoInstance<ZombieWave>.instance.currentWaveTotal, MonoInstance<ZombieWave>.instance.currentWaveAmounts, MonoInstance<ZombieWave>.instance.hasCreatedAmounts);
@@ -42,14 +41,13 @@ public class ZombieCreator : MonoBehaviour
 		this.inCarPosHelper.calcNewPos(type);
 		Vector3 beginPos;
 		Vector3[] path = this.path.getRandomPath(out beginPos, this.inCarPosHelper.currentPosFactor);
-		GameObject gameObject = MonoInstance<FactoryController>.instance.create(type2, type, beginPos);
-		Zombie component = gameObject.GetComponent<Zombie>();
-		if (component != null)
+		Zombie zombie = MonoInstance<FactoryController>.instance.create(type2, type, beginPos).GetComponent<Zombie>();
+		if (zombie != null)
 		{
-			component.inCarPosIndex = this.inCarPosHelper.currentPosIndex;
-			component.isBonusZombie = false;
-			component.creator = this;
-			component.setPath(path);
+			zombie.inCarPosIndex = this.inCarPosHelper.currentPosIndex;
+			zombie.isBonusZombie = false;
+			zombie.creator = this;
+			zombie.setPath(path);
 		}
 		MonoInstance<ZombieWave>.instance.hasCreatedAmounts++;
 		UIPlaying.instance.refreshWaveProgress(MonoInstance<ZombieWave>.instance.currentWaveTotal, MonoInstance<ZombieWave>.instance.currentWaveAmounts, MonoInstance<ZombieWave>.instance.hasCreatedAmounts);
@@ -69,12 +67,12 @@ public class ZombieCreator : MonoBehaviour
 
 	public int getWillCreateAmounts()
 	{
-		int num = 0;
+		int remainingAmount = 0;
 		for (int i = 0; i < this.createAlgorithmList.Count; i++)
 		{
-			num += this.createAlgorithmList[i].getRemainingAmount();
+			remainingAmount += this.createAlgorithmList[i].getRemainingAmount();
 		}
-		return num;
+		return remainingAmount;
 	}
 
 	public void reset()
@@ -126,8 +124,7 @@ public class ZombieCreator : MonoBehaviour
 			{
 				if (zombieCreateAlgorithm.type2ProbabilityList != null && zombieCreateAlgorithm.type2ProbabilityList.Length > 1)
 				{
-					int type = MathHelper.getRandomByProbalility(zombieCreateAlgorithm.type2ProbabilityList);
-					this.createZombie(zombieCreateAlgorithm.objectType, type);
+					this.createZombie(zombieCreateAlgorithm.objectType, MathHelper.getRandomByProbalility(zombieCreateAlgorithm.type2ProbabilityList));
 				}
 				else
 				{
