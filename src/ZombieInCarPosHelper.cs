@@ -38,7 +38,7 @@ public class ZombieInCarPosHelper : MonoBehaviour
 								
 				} else {
 						currentPosIndex = randomIndexList_L2_3 [createdIndex_L2_3];
-						currentPosFactor = (currentPosIndex*2+0.5f) / ((float)MAX_IN_CAR_AMOUNTS_L1);
+						currentPosFactor = (currentPosIndex*2+0.5f) / MAX_IN_CAR_AMOUNTS_L1;
 						if (createdIndex_L2_3 >= randomIndexList_L2_3.Length - 1) {
 								createdIndex_L2_3 = 0;
 						} else {
