@@ -151,9 +151,9 @@ public class UIPlaying : UIBase
     protected override void onInternalUIInit()
     {
         base.onInternalUIInit();
-        this.ammoProgressMaxWidth = (float)this.uiGetter.imgAmmoProgress.width;
-        this.ammo2ProgressMaxWidth = (float)this.uiGetter.imgAmmo2Progress.width;
-        this.healthProgressMaxWidth = (float)this.uiGetter.imgHealthProgress.width;
+        this.ammoProgressMaxWidth = this.uiGetter.imgAmmoProgress.width;
+        this.ammo2ProgressMaxWidth = this.uiGetter.imgAmmo2Progress.width;
+        this.healthProgressMaxWidth = this.uiGetter.imgHealthProgress.width;
         this.uiGetter.imgSceenBlood.animation["ui_screen_blood_flash"].layer = -1;
         this.uiGetter.imgSceenBlood2.animation["ui_screen_blood_flash"].layer = -1;
     }
@@ -282,7 +282,7 @@ public class UIPlaying : UIBase
             this.uiGetter.transTaskHint.gameObject.SetActiveRecursively(true);
             this.uiGetter.transTaskHint.localPosition = new Vector3(-700f, 0f, 0f);
             this.uiGetter.txtTaskHint.text = taskName;
-            this.targetTaskShowPos = Mathf.Lerp(-500f, -250f, ((float)taskName.Length) / 28f);
+            this.targetTaskShowPos = Mathf.Lerp(-500f, -250f, ((float)taskName.Length) / MAX_TASK_NAME_CHAR_COUNT);
         }
     }
 
@@ -297,8 +297,8 @@ public class UIPlaying : UIBase
         {
             case TaskHintState.SHOWING:
                 this.timeFlag += Time.deltaTime;
-                this.uiGetter.transTaskHint.localPosition = new Vector3(Mathf.Lerp(-700f, this.targetTaskShowPos, this.curveTaskShow.Evaluate(this.timeFlag / 1f)), 0f, 0f);
-                if (this.timeFlag > 1f)
+                this.uiGetter.transTaskHint.localPosition = new Vector3(Mathf.Lerp(-700f, this.targetTaskShowPos, this.curveTaskShow.Evaluate(this.timeFlag / TASK_SHOW_HIDE_TIME)), 0f, 0f);
+                if (this.timeFlag > TASK_SHOW_HIDE_TIME)
                 {
                     this.timeFlag = 0f;
                     this.taskState = TaskHintState.STAY;
@@ -307,7 +307,7 @@ public class UIPlaying : UIBase
 
             case TaskHintState.STAY:
                 this.timeFlag += Time.deltaTime;
-                if (this.timeFlag > 2f)
+                if (this.timeFlag > TASK_STAY_TIME)
                 {
                     this.timeFlag = 0f;
                     this.taskState = TaskHintState.HIDING;
@@ -316,8 +316,8 @@ public class UIPlaying : UIBase
 
             case TaskHintState.HIDING:
                 this.timeFlag += Time.deltaTime;
-                this.uiGetter.transTaskHint.localPosition = new Vector3(Mathf.Lerp(this.targetTaskShowPos, -700f, this.curveTaskHide.Evaluate(this.timeFlag / 1f)), 0f, 0f);
-                if (this.timeFlag > 1f)
+                this.uiGetter.transTaskHint.localPosition = new Vector3(Mathf.Lerp(this.targetTaskShowPos, -700f, this.curveTaskHide.Evaluate(this.timeFlag / TASK_SHOW_HIDE_TIME)), 0f, 0f);
+                if (this.timeFlag > TASK_SHOW_HIDE_TIME)
                 {
                     this.timeFlag = 0f;
                     this.taskState = TaskHintState.HIDED;
