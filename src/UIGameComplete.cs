@@ -114,13 +114,13 @@ public class UIGameComplete : UIBase
 
     protected override void internalCreateUI()
     {
-        GameObject gameObject = creator.createUI(transform, prefabName);
-        if (gameObject != null)
+        GameObject ui = creator.createUI(transform, prefabName);
+        if (ui != null)
         {
-            uiGetter = gameObject.GetComponent<UIGameCompleteGetter>();
+            uiGetter = ui.GetComponent<UIGameCompleteGetter>();
         }
-        gameObject.transform.localPosition = Vector3.zero;
-        gameObject.transform.localScale = Vector3.one;
+        ui.transform.localPosition = Vector3.zero;
+        ui.transform.localScale = Vector3.one;
     }
 
     protected override MonoBehaviour internalGetUIGetter()
@@ -338,9 +338,7 @@ public class UIGameComplete : UIBase
             List<float> waitTimeList = new List<float>();
 
             float endTime = 0f;
-            float itemOffsetTime = 0f;
-
-            itemOffsetTime = .2f;
+            float itemOffsetTime = .2f;
 
             for (int i = 0; i < uiGetter.taskAnims.Length; ++i)
             {

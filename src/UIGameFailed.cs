@@ -51,13 +51,13 @@ public class UIGameFailed : UIBase
 
     protected override void internalCreateUI()
     {
-        GameObject gameObject = creator.createUI(transform, prefabName);
-        if (gameObject != null)
+        GameObject ui = creator.createUI(transform, prefabName);
+        if (ui != null)
         {
-            uiGetter = gameObject.GetComponent<UIGameFailedGetter>();
+            uiGetter = ui.GetComponent<UIGameFailedGetter>();
         }
-        gameObject.transform.localPosition = Vector3.zero;
-        gameObject.transform.localScale = Vector3.one;
+        ui.transform.localPosition = Vector3.zero;
+        ui.transform.localScale = Vector3.one;
     }
 
     protected override MonoBehaviour internalGetUIGetter()
