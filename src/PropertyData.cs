@@ -96,10 +96,10 @@ public class PropertyData
 			PropertyData.isCarInit = true;
 			if (GameController.isParseData)
 			{
-				CarProperty[,] array = DataParser.parseCar();
-				if (array != null && array.GetLength(0) != 0 && array.GetLength(1) != 0)
+				CarProperty[,] parsedList = DataParser.parseCar();
+				if (parsedList != null && parsedList.GetLength(0) != 0 && parsedList.GetLength(1) != 0)
 				{
-					PropertyData.carPropertyList = array;
+					PropertyData.carPropertyList = parsedList;
 				}
 			}
 		}
@@ -112,10 +112,10 @@ public class PropertyData
 			PropertyData.isGunInit = true;
 			if (GameController.isParseData)
 			{
-				WeaponProperty[,] array = DataParser.parseGun();
-				if (array != null && array.GetLength(0) != 0 && array.GetLength(1) != 0)
+				WeaponProperty[,] parsedList = DataParser.parseGun();
+				if (parsedList != null && parsedList.GetLength(0) != 0 && parsedList.GetLength(1) != 0)
 				{
-					PropertyData.gunPropertyList = array;
+					PropertyData.gunPropertyList = parsedList;
 				}
 			}
 		}
@@ -128,10 +128,10 @@ public class PropertyData
 			PropertyData.isRocketInit = true;
 			if (GameController.isParseData)
 			{
-				WeaponProperty[,] array = DataParser.parseRocket();
-				if (array != null && array.GetLength(0) != 0 && array.GetLength(1) != 0)
+				WeaponProperty[,] parsedList = DataParser.parseRocket();
+				if (parsedList != null && parsedList.GetLength(0) != 0 && parsedList.GetLength(1) != 0)
 				{
-					PropertyData.rocketPropertyList = array;
+					PropertyData.rocketPropertyList = parsedList;
 				}
 			}
 		}
@@ -144,10 +144,10 @@ public class PropertyData
 			PropertyData.isZombieInit = true;
 			if (GameController.isParseData)
 			{
-				List<ZombiePropertyGroup>[] array = DataParser.parseZombie();
-				if (array != null && array.Length != 0)
+				List<ZombiePropertyGroup>[] parsedList = DataParser.parseZombie();
+				if (parsedList != null && parsedList.Length != 0)
 				{
-					PropertyData.zombiePropretyGroupList = array;
+					PropertyData.zombiePropretyGroupList = parsedList;
 				}
 			}
 		}
@@ -155,518 +155,490 @@ public class PropertyData
 
 	static PropertyData()
 	{
-		List<ZombiePropertyGroup>[] array = new List<ZombiePropertyGroup>[3];
-		List<ZombiePropertyGroup> list = new List<ZombiePropertyGroup>();
-		ZombieProperty[] array2 = new ZombieProperty[4];
-		Vector2[] array3 = new Vector2[]
-		{
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f)
-		};
-		array2[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		List<ZombiePropertyGroup>[] groupListByZombieType = new List<ZombiePropertyGroup>[3];
+		List<ZombiePropertyGroup> groupList = new List<ZombiePropertyGroup>();
+		ZombieProperty[] type0Group0Properties = new ZombieProperty[4];
+		type0Group0Properties[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array3);
-		Vector2[] array4 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array2[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group0Properties[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array4);
-		Vector2[] array5 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array2[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group0Properties[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array5);
-		Vector2[] array6 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array2[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group0Properties[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array6);
-		list.Add(new ZombiePropertyGroup(array2, new int[]
+		}, new Vector2[]
+		{
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f)
+		});
+		groupList.Add(new ZombiePropertyGroup(type0Group0Properties, new int[]
 		{
 			10,
 			20,
 			30,
 			40
 		}));
-		ZombieProperty[] array7 = new ZombieProperty[4];
-		Vector2[] array8 = new Vector2[]
-		{
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f)
-		};
-		array7[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		ZombieProperty[] type0Group1Properties = new ZombieProperty[4];
+		type0Group1Properties[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array8);
-		Vector2[] array9 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array7[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group1Properties[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array9);
-		Vector2[] array10 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array7[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group1Properties[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array10);
-		Vector2[] array11 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array7[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group1Properties[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array11);
-		list.Add(new ZombiePropertyGroup(array7, new int[]
+		}, new Vector2[]
+		{
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f)
+		});
+		groupList.Add(new ZombiePropertyGroup(type0Group1Properties, new int[]
 		{
 			10,
 			20,
 			30,
 			40
 		}));
-		ZombieProperty[] array12 = new ZombieProperty[4];
-		Vector2[] array13 = new Vector2[]
-		{
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f)
-		};
-		array12[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		ZombieProperty[] type0Group2Properties = new ZombieProperty[4];
+		type0Group2Properties[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array13);
-		Vector2[] array14 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array12[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group2Properties[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array14);
-		Vector2[] array15 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array12[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group2Properties[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array15);
-		Vector2[] array16 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array12[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type0Group2Properties[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array16);
-		list.Add(new ZombiePropertyGroup(array12, new int[]
+		}, new Vector2[]
+		{
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f)
+		});
+		groupList.Add(new ZombiePropertyGroup(type0Group2Properties, new int[]
 		{
 			10,
 			20,
 			30,
 			40
 		}));
-		array[0] = list;
-		list = new List<ZombiePropertyGroup>();
-		ZombieProperty[] array17 = new ZombieProperty[4];
-		Vector2[] array18 = new Vector2[]
-		{
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f)
-		};
-		array17[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		groupListByZombieType[0] = groupList;
+		groupList = new List<ZombiePropertyGroup>();
+		ZombieProperty[] type1Group0Properties = new ZombieProperty[4];
+		type1Group0Properties[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array18);
-		Vector2[] array19 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array17[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group0Properties[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array19);
-		Vector2[] array20 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array17[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group0Properties[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array20);
-		Vector2[] array21 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array17[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group0Properties[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array21);
-		list.Add(new ZombiePropertyGroup(array17, new int[]
+		}, new Vector2[]
+		{
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f)
+		});
+		groupList.Add(new ZombiePropertyGroup(type1Group0Properties, new int[]
 		{
 			10,
 			20,
 			30,
 			40
 		}));
-		ZombieProperty[] array22 = new ZombieProperty[4];
-		Vector2[] array23 = new Vector2[]
-		{
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f)
-		};
-		array22[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		ZombieProperty[] type1Group1Properties = new ZombieProperty[4];
+		type1Group1Properties[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array23);
-		Vector2[] array24 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array22[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group1Properties[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array24);
-		Vector2[] array25 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array22[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group1Properties[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array25);
-		Vector2[] array26 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array22[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group1Properties[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array26);
-		list.Add(new ZombiePropertyGroup(array22, new int[]
+		}, new Vector2[]
+		{
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f)
+		});
+		groupList.Add(new ZombiePropertyGroup(type1Group1Properties, new int[]
 		{
 			10,
 			20,
 			30,
 			40
 		}));
-		ZombieProperty[] array27 = new ZombieProperty[4];
-		Vector2[] array28 = new Vector2[]
-		{
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f)
-		};
-		array27[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		ZombieProperty[] type1Group2Properties = new ZombieProperty[4];
+		type1Group2Properties[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array28);
-		Vector2[] array29 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array27[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group2Properties[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array29);
-		Vector2[] array30 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array27[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group2Properties[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array30);
-		Vector2[] array31 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array27[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type1Group2Properties[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array31);
-		list.Add(new ZombiePropertyGroup(array27, new int[]
+		}, new Vector2[]
+		{
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f)
+		});
+		groupList.Add(new ZombiePropertyGroup(type1Group2Properties, new int[]
 		{
 			10,
 			20,
 			30,
 			40
 		}));
-		array[1] = list;
-		list = new List<ZombiePropertyGroup>();
-		ZombieProperty[] array32 = new ZombieProperty[4];
-		Vector2[] array33 = new Vector2[]
-		{
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f),
-			new Vector2(2f, 5f)
-		};
-		array32[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		groupListByZombieType[1] = groupList;
+		groupList = new List<ZombiePropertyGroup>();
+		ZombieProperty[] type2Group0Properties = new ZombieProperty[4];
+		type2Group0Properties[0] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array33);
-		Vector2[] array34 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array32[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
+		});
+		type2Group0Properties[1] = new ZombieProperty(2, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array34);
-		Vector2[] array35 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array32[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type2Group0Properties[2] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array35);
-		Vector2[] array36 = new Vector2[]
+		}, new Vector2[]
 		{
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f),
 			new Vector2(2f, 5f)
-		};
-		array32[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
+		});
+		type2Group0Properties[3] = new ZombieProperty(3, 1f, 2f, 0.5f, new float[]
 		{
 			0.5f,
 			0.2f,
 			0.1f,
 			0.1f,
 			0.1f
-		}, array36);
-		list.Add(new ZombiePropertyGroup(array32, new int[]
+		}, new Vector2[]
+		{
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f),
+			new Vector2(2f, 5f)
+		});
+		groupList.Add(new ZombiePropertyGroup(type2Group0Properties, new int[]
 		{
 			10,
 			20,
 			30,
 			40
 		}));
-		array[2] = list;
-		PropertyData.zombiePropretyGroupList = array;
+		groupListByZombieType[2] = groupList;
+		PropertyData.zombiePropretyGroupList = groupListByZombieType;
 		PropertyData.carPropertyList = new CarProperty[,]
 		{
 			{
