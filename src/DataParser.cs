@@ -99,38 +99,38 @@ public class DataParser{
 
     public static float[] parseFloatArray(string str)
     {
-        int num = 0;
+        int leadingSpaceCount = 0;
         for (int i = 0; i < str.Length; i++)
         {
             if (str[i] != ' ')
             {
                 break;
             }
-            num++;
+            leadingSpaceCount++;
         }
-        if (num != 0)
+        if (leadingSpaceCount != 0)
         {
-            str = str.Substring(num);
+            str = str.Substring(leadingSpaceCount);
         }
         char[] separator = new char[] {
             '{',
             ',',
             '}'
         };
-        string[] strArray = str.Split(separator);
-        List<float> list = new List<float>();
-        for (int j = 0; j < strArray.Length; j++)
+        string[] parts = str.Split(separator);
+        List<float> values = new List<float>();
+        for (int j = 0; j < parts.Length; j++)
         {
-            if (strArray[j].Length != 0)
+            if (parts[j].Length != 0)
             {
-                if ((strArray[j].Length == 1) && (strArray[j][0] <= ' '))
+                if ((parts[j].Length == 1) && (parts[j][0] <= ' '))
                 {
                     continue;
                 }
-                list.Add(DataParser.parseFloat(strArray[j]));
+                values.Add(DataParser.parseFloat(parts[j]));
             }
         }
-        return list.ToArray();
+        return values.ToArray();
     }
 
     public static WeaponProperty[,] parseGun()
@@ -150,38 +150,38 @@ public class DataParser{
 
     public static int[] parseIntArray(string str)
     {
-        int num = 0;
+        int leadingSpaceCount = 0;
         for (int i = 0; i < str.Length; i++)
         {
             if (str[i] != ' ')
             {
                 break;
             }
-            num++;
+            leadingSpaceCount++;
         }
-        if (num != 0)
+        if (leadingSpaceCount != 0)
         {
-            str = str.Substring(num);
+            str = str.Substring(leadingSpaceCount);
         }
         char[] separator = new char[] {
             '{',
             ',',
             '}'
         };
-        string[] strArray = str.Split(separator);
-        List<int> list = new List<int>();
-        for (int j = 0; j < strArray.Length; j++)
+        string[] parts = str.Split(separator);
+        List<int> values = new List<int>();
+        for (int j = 0; j < parts.Length; j++)
         {
-            if (strArray[j].Length != 0)
+            if (parts[j].Length != 0)
             {
-                if ((strArray[j].Length == 1) && (strArray[j][0] <= ' '))
+                if ((parts[j].Length == 1) && (parts[j][0] <= ' '))
                 {
                     continue;
                 }
-                list.Add(int.Parse(strArray[j]));
+                values.Add(int.Parse(parts[j]));
             }
         }
-        return list.ToArray();
+        return values.ToArray();
     }
 
     public static ZombieLevelData[] parseLevel()
@@ -273,31 +273,31 @@ public class DataParser{
             ',',
             ')'
         };
-        string[] strArray = str.Split(separator);
-        List<float> list = new List<float>();
-        for (int i = 0; i < strArray.Length; i++)
+        string[] parts = str.Split(separator);
+        List<float> values = new List<float>();
+        for (int i = 0; i < parts.Length; i++)
         {
-            if (strArray[i].Length != 0)
+            if (parts[i].Length != 0)
             {
-                list.Add(DataParser.parseFloat(strArray[i]));
+                values.Add(DataParser.parseFloat(parts[i]));
             }
         }
-        return new Vector2(list[0], list[1]);
+        return new Vector2(values[0], values[1]);
     }
 
     public static Vector2[] parseVec2Array(string str)
     {
-        List<char> list = new List<char>();
-        List<Vector2> list2 = new List<Vector2>();
-        bool flag = false;
+        List<char> chars = new List<char>();
+        List<Vector2> points = new List<Vector2>();
+        bool inParentheses = false;
         Vector2 item = new Vector2();
         foreach (char ch in str)
         {
-            if (!flag)
+            if (!inParentheses)
             {
                 if (ch == '(')
                 {
-                    flag = true;
+                    inParentheses = true;
                 }
             }
             else
@@ -306,25 +306,23 @@ public class DataParser{
                 {
                     case ',':
                         {
-                            string str2 = new string(list.ToArray());
-                            item.x = DataParser.parseFloat(str2);
-                            list.Clear();
+                            item.x = DataParser.parseFloat(new string(chars.ToArray()));
+                            chars.Clear();
                             continue;
                         }
                     case ')':
                         {
-                            flag = false;
-                            string str5 = new string(list.ToArray());
-                            item.y = DataParser.parseFloat(str5);
-                            list.Clear();
-                            list2.Add(item);
+                            inParentheses = false;
+                            item.y = DataParser.parseFloat(new string(chars.ToArray()));
+                            chars.Clear();
+                            points.Add(item);
                             continue;
                         }
                 }
-                list.Add(ch);
+                chars.Add(ch);
             }
         }
-        return list2.ToArray();
+        return points.ToArray();
     }
 
     public static List<ZombiePropertyGroup>[] parseZombie()

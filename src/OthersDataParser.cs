@@ -82,18 +82,18 @@ public class OthersDataParser {
     private static void parseCurrentLine(ref string line) {
         OtherProperty property = new OtherProperty();
         propertyList.Add(property);
-        string[] strArray = line.Split(new char[]{'#'});
-        property.maxLevel = int.Parse(strArray[0]);
-        property.damage = DataParser.parseFloat(strArray[1]);
-        property.damageRadius = DataParser.parseFloat(strArray[2]);
-        property.triggerSize = DataParser.parseFloat(strArray[3]);
-        property.health = DataParser.parseFloat(strArray[4]);
-        property.probabilityBonus = DataParser.parseFloat(strArray[5]);
-        if (isArrayValid(ref strArray[6])) {
-            property.bonusWeightList = DataParser.parseFloatArray(strArray[6]);
+        string[] fields = line.Split(new char[]{'#'});
+        property.maxLevel = int.Parse(fields[0]);
+        property.damage = DataParser.parseFloat(fields[1]);
+        property.damageRadius = DataParser.parseFloat(fields[2]);
+        property.triggerSize = DataParser.parseFloat(fields[3]);
+        property.health = DataParser.parseFloat(fields[4]);
+        property.probabilityBonus = DataParser.parseFloat(fields[5]);
+        if (isArrayValid(ref fields[6])) {
+            property.bonusWeightList = DataParser.parseFloatArray(fields[6]);
         }
-        if (isArrayValid(ref strArray[7])) {
-            property.bonusCountRangeList = DataParser.parseVec2Array(strArray[7]);
+        if (isArrayValid(ref fields[7])) {
+            property.bonusCountRangeList = DataParser.parseVec2Array(fields[7]);
         }
     }
 }
