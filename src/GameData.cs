@@ -76,17 +76,17 @@ public class GameData
 
     public static float getNormalizeGunnerSensitivity()
     {
-        return Mathf.Clamp01(((float) gunnerSensitivity) / 100f);
+        return Mathf.Clamp01(((float) gunnerSensitivity) / MAX_SENSITIVITY);
     }
 
     public static float getNormalizeMusicVolum()
     {
-        return Mathf.Clamp01(((float) musicVolum) / 100f);
+        return Mathf.Clamp01(((float) musicVolum) / MAX_VOLUM);
     }
 
     public static float getNormalizeSoundVolum()
     {
-        return Mathf.Clamp01(((float) soundVolum) / 100f);
+        return Mathf.Clamp01(((float) soundVolum) / MAX_VOLUM);
     }
 
     public static void init()

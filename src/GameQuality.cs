@@ -9,12 +9,12 @@ public class GameQuality
     {
         int width = Screen.width;
         int height = Screen.height;
-        int num3 = (width <= height) ? height : width;
-        if (num3 < 800)
+        int longerSide = (width <= height) ? height : width;
+        if (longerSide < 800)
         {
             _qualityLevel = QualityLevel.LOW;
         }
-        else if (num3 < 0x400)
+        else if (longerSide < 0x400)
         {
             _qualityLevel = QualityLevel.MIDDLE;
         }
