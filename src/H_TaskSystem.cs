@@ -319,7 +319,7 @@ public class H_TaskSystem : MonoInstance<H_TaskSystem> {
 		{
 			if(Mathf.RoundToInt(taskConditionFlags[typeIndex])<currentHangedCount)
 			{
-				taskConditionFlags[typeIndex] = (float)currentHangedCount+0.01f;
+				taskConditionFlags[typeIndex] = currentHangedCount+0.01f;
 				
 				if(!isTaskComplete(H_TaskType.CARRIED_ZOMBIES) && taskConditionFlags[typeIndex] >= taskConditions[typeIndex])
 				{

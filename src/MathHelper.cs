@@ -318,7 +318,7 @@ public class MathHelper
     public static bool isProbabilityTrue(float p)
     {
         int totalNumber = 100;
-        float randomNum = (float)(p * totalNumber);
+        float randomNum = p * totalNumber;
         return UnityEngine.Random.Range(0, totalNumber) < randomNum;
     }
 

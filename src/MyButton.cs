@@ -79,8 +79,8 @@ public class MyButton : UIWidgets
         {
             Vector3 clipPlaneLeftUp = new Vector3(renderCamera.rect.x + transform.position.x * renderCamera.rect.width, renderCamera.rect.y + transform.position.y * renderCamera.rect.height, 0);
 
-            float relativeX = (guiTexture.pixelInset.width * 0.5f + guiTexture.pixelInset.x) / (float)Screen.width;
-            float relativeY = (guiTexture.pixelInset.height * 0.5f + guiTexture.pixelInset.y) / (float)Screen.height;
+            float relativeX = (guiTexture.pixelInset.width * 0.5f + guiTexture.pixelInset.x) / Screen.width;
+            float relativeY = (guiTexture.pixelInset.height * 0.5f + guiTexture.pixelInset.y) / Screen.height;
 
             return clipPlaneLeftUp + new Vector3(relativeX, relativeY, 0);
         }

@@ -16,8 +16,8 @@ public class PresetObjectController : MonoInstance<PresetObjectController> {
 	}
 
 	private int[] getDefaultCreateCountList(){
-		defaultCountList[0] = (int)Random.Range(12, 18);
-        defaultCountList[2] = (int)Random.Range(3, 6);
+		defaultCountList[0] = Random.Range(12, 18);
+        defaultCountList[2] = Random.Range(3, 6);
         return defaultCountList;
 	}
 
