@@ -58,14 +58,14 @@ public class UIPrepare : UIBase
 
     protected override void internalCreateUI()
     {
-        GameObject tmpObj = creator.createUI(this.transform, prefabName);
-        if (tmpObj != null)
+        GameObject ui = creator.createUI(this.transform, prefabName);
+        if (ui != null)
         {
-            uiGetter = tmpObj.GetComponent<UIPrepareGetter>();
+            uiGetter = ui.GetComponent<UIPrepareGetter>();
         }
 
-        tmpObj.transform.localPosition = Vector3.zero;
-        tmpObj.transform.localScale = Vector3.one;
+        ui.transform.localPosition = Vector3.zero;
+        ui.transform.localScale = Vector3.one;
     }
 
     protected override MonoBehaviour internalGetUIGetter()
