@@ -49,8 +49,8 @@ public class UIHideOutSide : MonoBehaviour
 				relativeWidthHeight = new Vector2(mainChildTexture.GetComponent<UISprite>().width/(float)Screen.width,
 				                                  mainChildTexture.GetComponent<UISprite>().height/(float)Screen.height);
 			}else{
-				relativeWidthHeight = new Vector2(mainChildTexture.GetComponent<UISprite>().width / (float)renderCamera.pixelWidth,
-				                                  mainChildTexture.GetComponent<UISprite>().height / (float)renderCamera.pixelHeight);
+				relativeWidthHeight = new Vector2(mainChildTexture.GetComponent<UISprite>().width / renderCamera.pixelWidth,
+				                                  mainChildTexture.GetComponent<UISprite>().height / renderCamera.pixelHeight);
 			}
 			
 			
