@@ -177,8 +177,8 @@ public class UIChapter : UIBase
 		{
 			for (int i = 0; i <= GameController.getUnlockedMission(); ++i)
 			{
-				GameObject monster = uiGetter.missionItems[i].btMission;
-				if (bt == monster)
+				GameObject btMission = uiGetter.missionItems[i].btMission;
+				if (bt == btMission)
 				{
 					// Lock Logic
 					if (i == GameController.getUnlockedMission() && i % 10 == 0)
